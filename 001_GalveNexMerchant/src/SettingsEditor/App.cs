@@ -1,0 +1,9 @@
+namespace GalveNex.Merchant.SettingsEditor {
+    
+    
+    /// <summary>
+    /// App
+    /// </summary>
+    public class App : System.Windows.Application {
+    }
+}

@@ -1,0 +1,23 @@
+using GalveNex.Models.ViewModels;
+using GalveNex.Models.ViewModels.Settings;
+using System;
+using System.Runtime.Serialization;
+using System.ServiceModel.Web;
+using System.Web;
+
+namespace GalveNex.Models.ViewModels
+{
+	[DataContract(Namespace = "")]
+	[Serializable]
+	public class BoxTypeVM
+
+	{
+		/// <summary>
+		/// ProfileId is a non-nullable Guid, unlike the ids on the template models.
+		/// </summary>
+		[DataMember]
+		public BoxType BoxType { get; set; }
+		[DataMember]
+		public Guid ProfileId { get; set; }
+	}
+}

@@ -1,0 +1,16 @@
+using System.Windows;
+
+namespace GalveNex.Merchant {
+    /// <summary>
+    /// UI logic for the Help window.
+    /// </summary>
+    public partial class Help : Window
+    {
+        /// <summary>
+        /// Builds the window from help.xaml; no other setup happens here.
+        /// </summary>
+        public Help() {
+            InitializeComponent();
+        }
+    }
+}

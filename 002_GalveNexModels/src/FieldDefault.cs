@@ -1,6 +1,6 @@
 namespace GalveNex.Models
 {
-    using Enums.BusinessRules;
+    using static GalveNex.Models.Enums.BusinessRules;
     using Newtonsoft.Json;
     using System;
     using System.ComponentModel.DataAnnotations;

@@ -1,5 +1,4 @@
 using GalveNex.Models.BaseClasses;
-using GalveNex.Models.Validation;
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.Runtime.Serialization;

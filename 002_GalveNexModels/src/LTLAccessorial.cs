@@ -1,5 +1,4 @@
-using GalveNex.Models.Enums.ManageLTL;
-using GalveNex.Models.Validation;
+using static GalveNex.Models.Enums.ManageLTL;
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;

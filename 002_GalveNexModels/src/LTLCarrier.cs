@@ -1,5 +1,4 @@
 using GalveNex.Models.BaseClasses;
-using GalveNex.Models.Validation;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;

@@ -1,4 +1,3 @@
-using GalveNex.Models.Validation;
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;

@@ -1,4 +1,3 @@
-using GalveNex.Models.Validation;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;

@@ -1,5 +1,5 @@
 using GalveNex.Models.BaseClasses;
-using GalveNex.Models.Enums.BusinessRules;
+using static GalveNex.Models.Enums.BusinessRules;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using Microsoft.Extensions.Configuration;
 using System.Linq;
 using System.Reflection;
+using ConfigurationManager = System.Configuration.ConfigurationManager;
 
 namespace GalveNex.Common
 {

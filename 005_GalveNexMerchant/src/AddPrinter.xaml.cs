@@ -1,4 +1,4 @@
-using GalveNex.Merchant.Settings.Core;
+using GalveNex.Merchant.Settings;
 using GalveNex.Common.Connections;
 using GalveNex.Enums;
 using System;

@@ -1,7 +1,6 @@
-using GalveNex.Merchant.Settings.Core;
+using GalveNex.Merchant.Settings;
 using System.Windows;
 using System.Windows.Controls;
-using GalveNex.Common.Scale;
 using GalveNex.Internal.HIDDevice;
 using GalveNex.Models;
 using GalveNex.Models.ViewModels;
@@ -12,7 +11,6 @@ using GalveNex.Enums;
 using System;
 using GalveNex.Common;
 using GalveNex.Internal;
-using GalveNex.Common.Stations;
 using GalveNex.Common.Connections;
 using Station = GalveNex.Models.Station;
 

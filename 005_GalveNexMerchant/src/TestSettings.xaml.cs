@@ -4,6 +4,7 @@ using System.Management;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using GalveNex.Enums;
 using GalveNex.Internal;
 using GalveNex.Merchant.Helpers;
 

@@ -1,4 +1,4 @@
-using Hardcodet.Wpf.TaskbarNotification;
+using H.NotifyIcon;
 using GalveNex.Common;
 using GalveNex.Common.Connections;
 using GalveNex.Merchant.Helpers;

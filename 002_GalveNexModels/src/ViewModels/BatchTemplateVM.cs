@@ -1,7 +1,6 @@
 using GalveNex.Models.ViewModels;
 using System;
 using System.Runtime.Serialization;
-using System.ServiceModel.Web;
 using System.Web;
 
 namespace GalveNex.Models.ViewModels

@@ -1,8 +1,6 @@
 using GalveNex.Models.ViewModels;
-using GalveNex.Models.ViewModels.Settings;
 using System;
 using System.Runtime.Serialization;
-using System.ServiceModel.Web;
 using System.Web;
 
 namespace GalveNex.Models.ViewModels

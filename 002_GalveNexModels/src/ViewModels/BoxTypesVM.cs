@@ -1,9 +1,7 @@
 using GalveNex.Models.ViewModels;
-using GalveNex.Models.ViewModels.Settings;
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using System.ServiceModel.Web;
 using System.Web;
 
 namespace GalveNex.Models.ViewModels

@@ -2,7 +2,6 @@ using GalveNex.Models.ViewModels;
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using System.ServiceModel.Web;
 using System.Web;
 
 namespace GalveNex.Models.ViewModels

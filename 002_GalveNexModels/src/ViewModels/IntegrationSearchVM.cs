@@ -1,4 +1,4 @@
-using GalveNex.Models.Enums.BusinessRules;
+using static GalveNex.Models.Enums.BusinessRules;
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;

@@ -1,4 +1,3 @@
-using GalveNex.IntegrationModals.FedEx;
 using System;
 using System.Collections.Generic;
 

@@ -6,7 +6,7 @@ namespace GalveNex.Common.Connections
     /// response body, that body text becomes the message of a plain Exception, so callers see the
     /// server's own error text.
     /// </summary>
-    public class API
+    public class API : APIConnection
     {
         /// <summary>
         /// Returns the response body when ExportPath is null or empty. Otherwise it writes the raw
@@ -381,8 +381,9 @@ namespace GalveNex.Common.Connections
         }
 
         /// <summary>
-        /// Maps the enum to the header string used for both Content-Type and Accept. CUSTOM passes
-        /// customType through unchanged, and any value not listed falls back to application/xml.
+        /// Maps the enum to the header string used for both Content-Type and Accept. JSON, Json and
+        /// APPLICATIONJSON give application/json, CUSTOM passes customType through unchanged, and
+        /// any value not listed falls back to application/xml.
         /// </summary>
         private string GetFullContentTypeFromCode(Models.ViewModels.ContentType contentType, string customType)
         {
@@ -390,6 +391,8 @@ namespace GalveNex.Common.Connections
             switch (contentType)
             {
                 case Models.ViewModels.ContentType.APPLICATIONJSON:
+                case Models.ViewModels.ContentType.JSON:
+                case Models.ViewModels.ContentType.Json:
                     ct = "application/json"; break;
                 case Models.ViewModels.ContentType.FORMDATA:
                     ct = "text/html;q=0.9,*/*;q=0.8"; break;

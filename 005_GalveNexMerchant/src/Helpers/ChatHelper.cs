@@ -12,7 +12,7 @@ namespace GalveNex.Merchant.Helpers
     using GalveNex.Common.Connections;
     using GalveNex.Enums;
     using GalveNex.Merchant;
-    using GalveNex.Merchant.Settings.Core;
+    using GalveNex.Merchant.Settings;
     using GalveNex.Models;
     using GalveNex.Models.ViewModels;
 

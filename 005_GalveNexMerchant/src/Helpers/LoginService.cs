@@ -8,7 +8,7 @@ using System.Dynamic;
 using System.Linq;
 using GalveNex.Models;
 using GalveNex.Models.ViewModels;
-using GalveNex.Models.Extensions;
+using GalveNex.Merchant.Settings;
 
 namespace GalveNex.Merchant.Helpers
 {

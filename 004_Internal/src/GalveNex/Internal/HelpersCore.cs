@@ -15,7 +15,7 @@ using System.Net;
 
 using GalveNex.Models;
 using GalveNex.Common;
-using GalveNex.Models.Enums.BusinessRules;
+using static GalveNex.Models.Enums.BusinessRules;
 using GalveNex.Models.ViewModels;
 using static GalveNex.Enums.CommonEnums;
 
@@ -628,7 +628,8 @@ namespace GalveNex.Internal
                     // only apply markups if the profile setting is enabled
                     if (ProfileSettings.EnableBoxTypes && s.Packages[i - 1].BoxType != null)
                     {
-                        BoxType bt = ProfileSettings.BoxTypes.Where(x => x.APIKey == s.Packages[i - 1].BoxType).FirstOrDefault();
+                        string boxType = s.Packages[i - 1].BoxType;
+                        BoxType bt = ProfileSettings.BoxTypes.Where(x => x.APIKey == boxType).FirstOrDefault();
 
                         if (bt != null)
                         {
@@ -918,7 +919,7 @@ namespace GalveNex.Internal
             return defaultObj;
         }
 
-        public static object SetPropertyOnObject(object parentObject, string propertyName, string value, SetType setType = SetType.Replace)
+        public static object SetPropertyOnObject(object parentObject, string propertyName, string value, SetType setType = SetType.ToValue)
         {
             var properties = parentObject.GetType().GetProperties();
             var prop = properties.Where(x => x.Name == propertyName).SingleOrDefault();
@@ -928,13 +929,13 @@ namespace GalveNex.Internal
             Type t = null;
             switch (setType)
             {
-                case SetType.Replace:
+                case SetType.ToValue:
                     set = value;
                     break;
-                case SetType.Concat_Right:
+                case SetType.Append:
                     set = GetPropertyFromObject(parentObject, propertyName, out t).ToString() + value;
                     break;
-                case SetType.Strip:
+                case SetType.UnAppend:
                     set = GetPropertyFromObject(parentObject, propertyName, out t).ToString().Replace(value, "");
                     break;
                 case SetType.Add:
@@ -1398,7 +1399,7 @@ namespace GalveNex.Internal
                             switch (parentType.ToUpper())
                             {
                                 case "SHIPMENT":
-                                    if (objType == ObjectType.ShipmentPackage)
+                                    if (objType == ObjectType.Package)
                                     {
                                         ShipmentPackage pkg = (ShipmentPackage)currObject;
                                         currObject = pkg.Shipment;
@@ -1438,7 +1439,7 @@ namespace GalveNex.Internal
                                     }
                                     break;
                                 case "ITEMS":
-                                    if (objType == ObjectType.ShipmentPackage)
+                                    if (objType == ObjectType.Package)
                                     {
                                         if (currTypeObj == typeof(Shipment))
                                         {

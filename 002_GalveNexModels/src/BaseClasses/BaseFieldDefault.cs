@@ -1,0 +1,10 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace GalveNex.BaseClasses
+{
+    [Serializable, DataContract(Namespace = "")]
+    public abstract class BaseFieldDefault
+    {
+    }
+}

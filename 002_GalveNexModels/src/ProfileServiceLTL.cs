@@ -1,0 +1,12 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace GalveNex.Models
+{
+    [Serializable, DataContract(Namespace = "")]
+    public class ProfileServiceLTL
+    {
+        [DataMember] public string ServiceCode { get; set; }
+        [DataMember] public string PlainText { get; set; }
+    }
+}

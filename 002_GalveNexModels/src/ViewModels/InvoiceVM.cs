@@ -1,0 +1,10 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace GalveNex.Models.ViewModels
+{
+    [Serializable, DataContract(Namespace = "")]
+    public class InvoiceVM
+    {
+    }
+}

@@ -17,5 +17,6 @@ namespace GalveNex.Models
         [DataMember] public string udf7 { get; set; }
         [DataMember] public string udf8 { get; set; }
         [DataMember] public string ItemOrderNumber { get; set; }
+        [DataMember] public int Id { get; set; }
     }
 }

@@ -6,5 +6,6 @@ namespace GalveNex.Models
     [Serializable, DataContract(Namespace = "")]
     public class LTLService
     {
+        [DataMember] public int Id { get; set; }
     }
 }

@@ -20,5 +20,6 @@ namespace GalveNex.Models
         [DataMember] public double MarkupPercentage { get; set; }
         [DataMember] public int BoxN { get; set; }
         [DataMember] public int BoxM { get; set; }
+        [DataMember] public int Id { get; set; }
     }
 }

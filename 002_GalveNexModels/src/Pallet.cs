@@ -9,5 +9,6 @@ namespace GalveNex.Models
         [DataMember] public int PalletN { get; set; }
         [DataMember] public int PalletM { get; set; }
         [DataMember] public string PalletOrderNumber { get; set; }
+        [DataMember] public int Id { get; set; }
     }
 }

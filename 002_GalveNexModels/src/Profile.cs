@@ -14,5 +14,6 @@ namespace GalveNex.Models
         [DataMember] public List<CountryTranslation> CountryTranslations { get; set; }
         [DataMember] public bool EnableBoxTypes { get; set; }
         [DataMember] public ProfileAddress OriginAddress { get; set; }
+        [DataMember] public int Id { get; set; }
     }
 }

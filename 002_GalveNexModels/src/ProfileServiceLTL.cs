@@ -8,5 +8,6 @@ namespace GalveNex.Models
     {
         [DataMember] public string ServiceCode { get; set; }
         [DataMember] public string PlainText { get; set; }
+        [DataMember] public int Id { get; set; }
     }
 }

@@ -31,5 +31,6 @@ namespace GalveNex.Models
         [DataMember] public double MarkupPercentage { get; set; }
         [DataMember] public bool PrintReturnLabels { get; set; }
         [DataMember] public int TotalPackageCount { get; set; }
+        [DataMember] public int Id { get; set; }
     }
 }

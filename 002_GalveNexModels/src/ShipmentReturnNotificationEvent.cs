@@ -6,5 +6,6 @@ namespace GalveNex.Models
     [Serializable, DataContract(Namespace = "")]
     public class ShipmentReturnNotificationEvent
     {
+        [DataMember] public int Id { get; set; }
     }
 }

@@ -6,5 +6,6 @@ namespace GalveNex.Models
     [Serializable, DataContract(Namespace = "")]
     public class Wave
     {
+        [DataMember] public int Id { get; set; }
     }
 }

@@ -4046,16 +4046,21 @@ namespace GalveNex.Common
             // diagnostic context under 'foldername' so that a target layout can read it.
             NLog.Logger logger = NLog.LogManager.GetLogger("Default");
             NLog.MDC.Set("foldername", folderName);
-            // Levels other than INFO, DEBUG and EXCEPTION log nothing.
+            // Every level reaches the log: INFO and Info as Info, EXCEPTION and Error as Error.
             switch (level)
             {
                 case Enums.CommonEnums.LogLevels.INFO:
+                case Enums.CommonEnums.LogLevels.Info:
                     logger.Info(msg);
                     break;
                 case Enums.CommonEnums.LogLevels.DEBUG:
                     logger.Debug(msg);
                     break;
+                case Enums.CommonEnums.LogLevels.FATAL:
+                    logger.Fatal(ex, msg);
+                    break;
                 case Enums.CommonEnums.LogLevels.EXCEPTION:
+                case Enums.CommonEnums.LogLevels.Error:
                     if (ex == null)
                     {
                         logger.Error(msg);

@@ -82,8 +82,8 @@ namespace GalveNex.Merchant
             // Both carrier and condition combos start with no selection; "*" selects their "All"
             // item, and PrepareDataForSave casts SelectedItem and reads its Tag, which would fail
             // with nothing selected.
-            if (cboAddServices.SelectedValue == "") cboAddServices.SelectedValue = "*";
-            if (cboConditionForUse.SelectedValue == "") cboConditionForUse.SelectedValue = "*";
+            if (cboAddServices.SelectedValue == null) cboAddServices.SelectedValue = "*";
+            if (cboConditionForUse.SelectedValue == null) cboConditionForUse.SelectedValue = "*";
             // Items holds only the WMI printer names and the sentinel, so a typed name that
             // matches no installed printer switches the combo to manual entry and reveals the text
             // box through SelectionChanged.

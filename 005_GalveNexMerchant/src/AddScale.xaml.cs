@@ -35,20 +35,6 @@ namespace GalveNex.Merchant
             ComboBoxChanged();
         }
 
-        private void btnAddScale_Click(object sender, RoutedEventArgs e)
-        {
-            API aPI = new();
-
-            var aPIRequest = new APIRequestVM
-            {
-                RequestURL = $"{Settings.Core.Settings.SSHostUrl.ToString().TrimEnd('/')}/api{(Settings.Core.Settings.IsSSLegacyAPI == null || Settings.Core.Settings.IsSSLegacyAPI.Value == false ? "/v1" : "")}{"/Station/SaveStation"}",
-                ContentType = ContentType.JSON,
-                Message = HelpersCore.ToJSON(PrepareDataForSave())
-            };
-            MessageBox.Show("Scale Added Successfully!!!");
-            Close();
-        }
-
         private void btnCancel_Click(object sender, RoutedEventArgs e)
         {
             MessageBox.Show("Cancelled");
@@ -102,22 +88,76 @@ namespace GalveNex.Merchant
             }
         }
 
-        private StationVM PrepareDataForSave()
+        /// <summary>
+        /// The signed-in station with the given scale; null saves it without one.
+        /// </summary>
+        private StationVM PrepareDataForSave(Scale scale)
         {
-            var stationVM = new StationVM();
+            Station station = Common.LoggedInMerchant.Station;
+            var stationVM = new StationVM
+            {
+                ClientId = Common.LoggedInMerchant.ClientAPIKey,
+                Station = new Station { Id = station.Id, ComputerName = station.ComputerName, PlainText = station.PlainText, Printers = station.Printers, Scale = scale }
+            };
 
             return stationVM;
         }
 
+        /// <summary>
+        /// A scale from the fields of the panel the chosen port shows.
+        /// </summary>
+        private Scale ReadScale()
+        {
+            string port = ((ComboBoxItem)cboAddScalePort.SelectedItem)?.Content?.ToString() ?? throw new Exception("Choose the scale's port");
+            var scale = new Scale { Port = port, Station_Id = Common.LoggedInMerchant.Station.Id };
+            if (port == "USB")
+            {
+                scale.Type = txtUSBPortType.Text;
+                scale.WeightStartPos = GalveNex.Common.Common.EnsureInteger(txtUSBWeightStartPosition.Text);
+                scale.StatusPos = GalveNex.Common.Common.EnsureInteger(txtUSBStatusPosition.Text);
+                scale.HIDVendorID = txtUSBVendorId.Text;
+                scale.HIDProductID = txtUSBProductID.Text;
+                scale.WeightLength = GalveNex.Common.Common.EnsureInteger(txtUSBWeightLength.Text);
+                scale.WeighTimeout = GalveNex.Common.Common.EnsureInteger(txtUSBWeighTimeout.Text);
+                return scale;
+            }
+            bool tcp = port == "TCP/IP";
+            if (tcp)
+            {
+                scale.TCPURL = txtTCPPortConfiguration.Text;
+                scale.TCPPort = GalveNex.Common.Common.EnsureInteger(txtTCPPort.Text);
+            }
+            else
+                scale.Parity = txtComPortConfiguration.Text;
+            scale.WeightStartPos = GalveNex.Common.Common.EnsureInteger((tcp ? txtTCPWeightStartPosition : txtComWeightStartPosition).Text);
+            scale.StatusPos = GalveNex.Common.Common.EnsureInteger((tcp ? txtTCPStatusPosition : txtComStatusPosition).Text);
+            scale.ETX = (tcp ? txtTCPEtx : txtComEtx).Text;
+            scale.WeightLength = GalveNex.Common.Common.EnsureInteger((tcp ? txtTCPWeightLength : txtComWeightLength).Text);
+            scale.TareCommand = (tcp ? txtTCPTareCommand : txtComTareCommand).Text;
+            scale.WeighTimeout = GalveNex.Common.Common.EnsureInteger((tcp ? txtTCPWeighTimeout : txtComWeighTimeout).Text);
+            scale.WeighCommand = (tcp ? txtTCPWeighCommand : txtComWeighCommand).Text;
+            scale.GoodMask = txtComTcpGoodMask.Text;
+            scale.GoodValue = txtComTcpGoodValue.Text;
+            scale.MotionMask = txtComTcpMotionMask.Text;
+            scale.MotionValue = txtComTcpMotionValue.Text;
+            scale.ZeroMask = txtComTcpZeroMask.Text;
+            scale.ZeroValue = txtComTcpZeroValue.Text;
+            return scale;
+        }
+
+        /// <summary>
+        /// Add Scale saves the station with the scale, Remove saves it without one.
+        /// </summary>
         private void btnSaveScale_Click(object sender, RoutedEventArgs e)
         {
+            bool remove = sender == btnRemoveScale;
             API aPI = new();
 
             var aPIRequest = new APIRequestVM
             {
                 RequestURL = $"{Settings.Core.Settings.SSHostUrl.ToString().TrimEnd('/')}/api{(Settings.Core.Settings.IsSSLegacyAPI == null || Settings.Core.Settings.IsSSLegacyAPI.Value == false ? "/v1" : "")}{"/Station/SaveStation"}",
                 ContentType = ContentType.JSON,
-                Message = HelpersCore.ToJSON(PrepareDataForSave())
+                Message = HelpersCore.ToJSON(PrepareDataForSave(remove ? null : ReadScale()))
             };
 
             var txtLoginResponse = aPI.APIPost(aPIRequest);
@@ -132,7 +172,7 @@ namespace GalveNex.Merchant
                 throw new Exception("Did not get a response from the server when signing in station");
             }
 
-            MessageBox.Show("Scale Added Successfully!!!");
+            MessageBox.Show(remove ? "Scale Removed Successfully!!!" : "Scale Added Successfully!!!");
             Close();
         }
         #endregion

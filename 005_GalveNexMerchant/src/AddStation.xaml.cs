@@ -29,7 +29,7 @@ namespace GalveNex.Merchant
 
         /// <summary>
         /// Callers read this after the window closes to learn whether a station was registered; it
-        /// starts false and is set only after a non-empty server reply.
+        /// starts false and is set only after a server reply that reports no errors.
         /// </summary>
         public bool IsStationCreated { get; set; }
         public AddStation()
@@ -51,8 +51,10 @@ namespace GalveNex.Merchant
                 };
                 var api = new API();
                 var response = api.APIPost(apiRequestVM);
-                // Any non-empty body counts as success here; the body is not parsed, so a server
-                // error message would still report the station as added.
+                // The answer is a VoidResultsVM; errors it reports are shown as errors, like
+                // transport failures.
+                if (response.Length > 0 && HelpersCore.FromJSON<VoidResultsVM>(response, typeof(VoidResultsVM)).Errors is var reported && reported.Any())
+                    throw new Exception(reported.First().SystemMessage);
                 if (response.Length > 0)
                 {
                     IsStationCreated = true;

@@ -92,6 +92,14 @@ namespace GalveNex.Merchant
         }
 
         /// <summary>
+        /// Hands on to the libraries' log.
+        /// </summary>
+        public static void Log(string msg, CommonEnums.LogLevels level = CommonEnums.LogLevels.INFO, string folderName = "Merchant", Exception ex = null)
+        {
+            GalveNex.Common.Common.Log(msg, level, folderName, ex);
+        }
+
+        /// <summary>
         /// Blocks until the user dismisses the error window.
         /// </summary>
         public static void DisplayErrors(List<ErrorVM> errors)

@@ -6,5 +6,6 @@ namespace GalveNex.BaseClasses
     [Serializable, DataContract(Namespace = "")]
     public abstract class BaseFieldDefault
     {
+        [DataMember] public int Id { get; set; }
     }
 }

@@ -6,5 +6,6 @@ namespace GalveNex.Models.ViewModels
     [Serializable, DataContract(Namespace = "")]
     public class AlertVM
     {
+        [DataMember] public string Message { get; set; }
     }
 }

@@ -6,5 +6,6 @@ namespace GalveNex.Models.ViewModels
     [Serializable, DataContract(Namespace = "")]
     public class ExportDocument
     {
+        [DataMember] public string Content { get; set; }
     }
 }

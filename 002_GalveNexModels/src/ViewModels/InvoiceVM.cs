@@ -6,5 +6,6 @@ namespace GalveNex.Models.ViewModels
     [Serializable, DataContract(Namespace = "")]
     public class InvoiceVM
     {
+        [DataMember] public int Id { get; set; }
     }
 }

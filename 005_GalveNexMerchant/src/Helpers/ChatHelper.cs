@@ -8,7 +8,6 @@ namespace GalveNex.Merchant.Helpers
     using System.Threading.Tasks;
     using System.Xml.Linq;
 
-    using GalveNex.Common;
     using GalveNex.Common.Connections;
     using GalveNex.Enums;
     using GalveNex.Merchant;

@@ -427,7 +427,7 @@ namespace GalveNex.Merchant.Scales
 
                     //convert weigh command from Hex representation to binary byte array
                     //and write it out byte by byte
-                    byte[] weighArray = Common.Common.HexStringToByteArray(WeighCommand);
+                    byte[] weighArray = Common.HexStringToByteArray(WeighCommand);
                     // The command bytes are written one at a time with a 100 ms pause after each,
                     // so an n-byte command blocks the caller for n times 100 ms.
                     for (int i = 0; i <= weighArray.Length - 1; i++)
@@ -504,7 +504,7 @@ namespace GalveNex.Merchant.Scales
                 }
 
                 //by now we have 4 parts assume they are in the right format - bad things will happen if the user enters 4 parts in the wrong order
-                Baud = Common.Common.EnsureInteger(configurationParts[0]);
+                Baud = GalveNex.Common.Common.EnsureInteger(configurationParts[0]);
 
                 //Parity
                 switch (configurationParts[1].Trim().ToUpper())
@@ -614,7 +614,7 @@ namespace GalveNex.Merchant.Scales
             {
                 // ETXChar is hex text. With the default "0D", a reply counts as complete only when
                 // it ends in a carriage return.
-                byte[] ETXArray = Common.Common.HexStringToByteArray(ETXChar);
+                byte[] ETXArray = Common.HexStringToByteArray(ETXChar);
                 string ETX = System.Text.Encoding.ASCII.GetString(ETXArray);
                 if (scaleMessage.EndsWith(ETX))
                 {
@@ -678,7 +678,7 @@ namespace GalveNex.Merchant.Scales
             try
             {
 
-                byte[] ETXArray = Common.Common.HexStringToByteArray(ETXChar);
+                byte[] ETXArray = Common.HexStringToByteArray(ETXChar);
                 string ETX = System.Text.Encoding.ASCII.GetString(ETXArray);
 
                 //if message came in correct
@@ -752,7 +752,7 @@ namespace GalveNex.Merchant.Scales
             _weight = resultWeight;
             // This call uses Invoke without a null check, so it throws if no handler is attached.
             // The throw happens outside the try block and goes back to port_DataReceived.
-            WeightAvailable.Invoke(Common.Common.EnsureDecimal(resultWeight));
+            WeightAvailable.Invoke(GalveNex.Common.Common.EnsureDecimal(resultWeight));
             return resultWeight;
         }
         #endregion
@@ -791,7 +791,7 @@ namespace GalveNex.Merchant.Scales
 
         private static void errorHandler(System.Exception ex)
         {
-            Common.Common.Log("Error using scale", Enums.CommonEnums.LogLevels.Error, "Merchant", ex);
+            GalveNex.Common.Common.Log("Error using scale", Enums.CommonEnums.LogLevels.Error, "Merchant", ex);
             // Every error goes to the common log, to LogMessage and to ScaleError, in that order.
             // LogMessage has no null check, so it throws when no listener is attached.
             LogMessage("Error: " + ex.Message);

@@ -2178,7 +2178,7 @@ namespace GalveNex.Internal
             return JsonConvert.DeserializeObject<T>(JsonConvert.SerializeObject(obj));
         }
 
-        public static string ToJSON<T>(T obj, bool bFormat = false)
+        public static string ToJSON<T>(this T obj, bool bFormat = false)
         {
             if (bFormat)
                 return JsonConvert.SerializeObject(obj, Formatting.Indented);

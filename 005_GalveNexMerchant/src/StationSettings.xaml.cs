@@ -11,14 +11,12 @@ namespace GalveNex.Merchant
     /// </summary>
     public partial class StationSettings : Window
     {
-        readonly string tempFolder;
-
         /// <param name="tempFolder">the station program's temp folder; empty from the setup wizard</param>
         public StationSettings(string tempFolder)
         {
             InitializeComponent();
-            this.tempFolder = tempFolder;
-            Title += LoginService.IsFirstTimeLogin ? " - Setup Wizard" : " - " + tempFolder;
+            if (LoginService.IsFirstTimeLogin)
+                Title += " - Setup Wizard";
             ShowStation();
         }
 

@@ -274,9 +274,8 @@ namespace GalveNex.Merchant
         {
             // Stop timer so it doesn't try to reconnect while we're processing.
             tIdleTimer.Stop();
-            // The timer is restarted only in ProcessChatResponse. If processing throws, the timer
-            // stays stopped, and the 3 second value is replaced with 20 seconds before the next
-            // start.
+            // The timer is restarted in ProcessChatResponse once the reply is sent, or below when
+            // processing throws, so the chat link is checked again either way.
             tIdleTimer.Interval = new TimeSpan(0, 0, 3); // 3 seconds
 
             try
@@ -295,6 +294,8 @@ namespace GalveNex.Merchant
             {
                 GalveNex.Common.Common.Log("Exception processing chat message", GalveNex.Enums.CommonEnums.LogLevels.Error, "Merchant", ex);
                 SetLogText("Unable to send message back after reconnect, error was: " + ex.Message);
+                tIdleTimer.Interval = new TimeSpan(0, 0, 20); // 20 seconds
+                tIdleTimer.Start();
             }
         }
         private void ProcessChatResponse(string outMsg)

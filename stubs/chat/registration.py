@@ -15,6 +15,8 @@ PORT, CONFIG, DATA, DOMAIN = int(sys.argv[1]), sys.argv[2], sys.argv[3], sys.arg
 
 
 class Handler(http.server.BaseHTTPRequestHandler):
+    protocol_version = "HTTP/1.1"
+
     def answer(self, status, body=""):
         data = body.encode()
         self.send_response(status)
@@ -24,10 +26,11 @@ class Handler(http.server.BaseHTTPRequestHandler):
         self.wfile.write(data)
 
     def do_POST(self):
+        body = self.rfile.read(int(self.headers.get("Content-Length", 0)))
         if not self.headers.get("Authorization"):
             return self.answer(401, "<error><exception>UnauthorizedException</exception></error>")
         try:
-            user = ET.fromstring(self.rfile.read(int(self.headers.get("Content-Length", 0))))
+            user = ET.fromstring(body)
             name, password = user.findtext("username"), user.findtext("password")
         except ET.ParseError:
             name = password = None

@@ -108,6 +108,8 @@ def station_for(machine, client_id):
 
 
 class Handler(http.server.BaseHTTPRequestHandler):
+    protocol_version = "HTTP/1.1"
+
     def answer(self, status, body):
         data = (body if isinstance(body, str) else json.dumps(body)).encode()
         self.send_response(status)
@@ -118,12 +120,12 @@ class Handler(http.server.BaseHTTPRequestHandler):
 
     def route(self, method):
         url = urlparse(self.path)
+        body = self.rfile.read(int(self.headers.get("Content-Length") or 0)).decode()
         match = re.match(r"^/api(?:/v1)?/(\w+)/(\w+)/?(.*)$", url.path)
         if not match:
             return self.answer(404, results(errors=["No such call " + url.path]))
         call = (method, match.group(1).lower(), match.group(2).lower())
         tail, query = match.group(3), {k: v[0] for k, v in parse_qs(url.query).items()}
-        body = self.rfile.read(int(self.headers.get("Content-Length") or 0)).decode()
         vm = json.loads(body) if body.strip() else {}
         with lock:
             if call == ("GET", "merchant", "validateuser"):

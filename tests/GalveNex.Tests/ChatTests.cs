@@ -17,7 +17,6 @@ namespace GalveNex.Tests
     /// <summary>
     /// The chat link against prosody and the registration stand-in that stubs/chat/start runs.
     /// </summary>
-    [Collection("Station")]
     public class ChatTests
     {
         static MerchantVM NewChatUser() => new MerchantVM { ChatUserName = "station" + Guid.NewGuid().ToString("N").Substring(0, 10), ChatPassword = "pw" + Guid.NewGuid().ToString("N") };

@@ -16,7 +16,6 @@ namespace GalveNex.Tests
     /// Sign-in against the web API stand-in (stubs/platform/webapi.py on 127.0.0.1:8085, users
     /// alice:secret and CORP\alice:adpass through SSO).
     /// </summary>
-    [Collection("Station")]
     public class LoginTests
     {
         const string Platform = "http://127.0.0.1:8085";

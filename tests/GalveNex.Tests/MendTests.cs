@@ -27,8 +27,8 @@ namespace GalveNex.Tests
         [Fact]
         public void EveryLevelCallersPassReachesTheLog()
         {
-            var memory = new MemoryTarget { Layout = "${level}|${mdc:item=foldername}|${message}" };
-            var config = new LoggingConfiguration();
+            var memory = new MemoryTarget("memory") { Layout = "${level}|${mdc:item=foldername}|${message}" };
+            var config = LogManager.Configuration ?? new LoggingConfiguration();
             config.AddRuleForAllLevels(memory);
             LogManager.Configuration = config;
 
@@ -37,6 +37,8 @@ namespace GalveNex.Tests
             GalveNex.Common.Common.Log("fatal", CommonEnums.LogLevels.FATAL, "Odbc", new System.Exception("x"));
             GalveNex.Merchant.Common.Log("station");
 
+            config.RemoveTarget(memory.Name);
+            LogManager.Configuration = config;
             Assert.Equal(new[] { "Error|Merchant|error", "Info|Default|info", "Fatal|Odbc|fatal", "Info|Merchant|station" }, memory.Logs.ToArray());
         }
 

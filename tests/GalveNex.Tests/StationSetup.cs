@@ -1,6 +1,10 @@
 using System;
 using System.IO;
 using GalveNex.Merchant.Settings;
+using Xunit;
+
+// The station program keeps its state in statics, so tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace GalveNex.Tests
 {

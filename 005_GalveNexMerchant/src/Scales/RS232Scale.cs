@@ -337,13 +337,17 @@ namespace GalveNex.Merchant.Scales
                 {
                     LogMessage("Use scale is true");
 
+                    // A port opened with other settings than the current ones is closed and
+                    // replaced, so a reconfigured scale is used with its new port and settings.
+                    if (port != null && (port.PortName != PortName || port.BaudRate != Baud || port.Parity != Parity || port.DataBits != DataBits || port.StopBits != StopBits))
+                    {
+                        ScaleOff();
+                        port = null;
+                    }
                     // The port setter moves the DataReceived and ErrorReceived handlers onto the
                     // new instance.
                     if (port == null)
                     {
-                        // The port is created only once, so later changes to PortName, Baud or
-                        // other settings do not apply to an existing port. Opening it again after
-                        // ScaleOff reuses the old settings.
                         port = new SerialPort(PortName, Baud, Parity, DataBits, StopBits);
                     }
                     LogMessage("Port set...");
@@ -728,16 +732,10 @@ namespace GalveNex.Merchant.Scales
                     }
 
                     string weight = scaleMessage.Substring(WeightStartPosition, WeightLength).Trim();
-                    try
+                    // A weight that will not convert is an error, not an empty scale.
+                    if (!decimal.TryParse(weight, out resultWeight))
                     {
-                        // A weight that will not convert leaves resultWeight at 0, and 0 is still
-                        // stored and raised through WeightAvailable. Listeners cannot tell an
-                        // unreadable weight from an empty scale.
-                        resultWeight = Convert.ToDecimal(weight);
-                    }
-                    catch
-                    {
-                        ;
+                        throw new Exception(string.Format("Weight '{0}' is not a number", weight));
                     }
 
                 }

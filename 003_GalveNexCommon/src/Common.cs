@@ -700,10 +700,10 @@ namespace GalveNex.Common
         public static String XMLEncode(string inStr)
         {
             // The ampersand is replaced before '<' so that the '&' inside the '&lt;' added next is
-            // not turned into 'and'. An ampersand becomes the word 'and', which XMLDecode never
-            // turns back, so 'A & B' encodes to 'A and B' and stays that way after decoding. Null
-            // input comes back as an empty string, not null.
-            inStr = (inStr ?? "").ToString().Replace("&", "and");
+            // not encoded again. An ampersand becomes '&#38;', which XMLDecode turns back, so
+            // 'A & B' comes back as 'A & B' after decoding. Null input comes back as an empty
+            // string, not null.
+            inStr = (inStr ?? "").ToString().Replace("&", "&#38;");
             inStr = (inStr ?? "").ToString().Replace("<", "&lt;");
             return inStr;
         }
@@ -735,7 +735,7 @@ namespace GalveNex.Common
         /// Encodes the text fields of the shipment, its four addresses, packages, items and both
         /// commodity lists in place. A null address is skipped. Packages, each package's Items,
         /// LTLCommodities and IntlCommodities are iterated directly, so they must be non-null.
-        /// Encoding twice changes the text again, because '&amp;lt;' becomes 'andlt;'.
+        /// Encoding twice changes the text again, because '&amp;lt;' becomes '&amp;#38;lt;'.
         /// </summary>
         public static void XMLEncodeShipment(ref Shipment s)
         {
@@ -3897,7 +3897,7 @@ namespace GalveNex.Common
                 case "FR":
                 case "DE":
                 case "GG":
-                case "UK":
+                case "GB":
                 case "HK":
                 case "HU":
                 case "IN":
@@ -4206,13 +4206,13 @@ namespace GalveNex.Common
                         sReturn = PSLR_Code.Split('|')[0].ToString();
                         break;
                     case "PRINTER":
-                        sReturn = PSLR_Code.Split('|')[0].ToString();
+                        sReturn = PSLR_Code.Split('|')[1].ToString();
                         break;
                     case "STOCK":
-                        sReturn = PSLR_Code.Split('|')[0].ToString();
+                        sReturn = PSLR_Code.Split('|')[2].ToString();
                         break;
                     case "DESTINATION":
-                        sReturn = PSLR_Code.Split('|')[0].ToString();
+                        sReturn = PSLR_Code.Split('|')[3].ToString();
                         break;
                 }
             }

@@ -186,7 +186,7 @@ namespace GalveNex.Internal
                 sZip = sZip.Trim().PadLeft(5, '0');
 
                 if (sZip.Contains("-") || sZip.Length > 5)
-                    sOutZip = sZip.Trim().Replace("-", "").PadLeft(9, '0').Substring(2, 3);
+                    sOutZip = sZip.Trim().Replace("-", "").PadLeft(9, '0').Substring(0, 3);
             }
 
             return sOutZip;
@@ -758,7 +758,7 @@ namespace GalveNex.Internal
             {
                 try
                 {
-                    if (p.PropertyType.Module.ScopeName != "CommonLanguageRuntimeLibrary")
+                    if (p.PropertyType.Module != typeof(object).Module)
                     {
                         dynamic loadedObj_value = loadedObj.GetType().GetProperty(p.Name).GetValue(loadedObj, null);
                         dynamic defaultObj_value = p.GetValue(defaultObj, null);
@@ -841,7 +841,7 @@ namespace GalveNex.Internal
             {
                 try
                 {
-                    if (p.PropertyType.Module.ScopeName != "CommonLanguageRuntimeLibrary")
+                    if (p.PropertyType.Module != typeof(object).Module)
                     {
                         // do nothing
                     }
@@ -2474,13 +2474,18 @@ namespace GalveNex.Internal
 
         #region Dynamic Fuel Price Value
 
+        /// <summary>
+        /// The page GetCurrentFuelPrice reads the current price from.
+        /// </summary>
+        public static string FuelPriceUrl { get; set; } = "http://www.eia.gov/dnav/pet/pet_pri_gnd_dcus_nus_w.htm";
+
         public static double GetCurrentFuelPrice()
         {
             double RetRate = 0;
             try
             {
                 string fuelClass = string.Empty;
-                string url = "http://www.eia.gov/dnav/pet/pet_pri_gnd_dcus_nus_w.htm";
+                string url = FuelPriceUrl;
 
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
                 HttpWebResponse response = (HttpWebResponse)request.GetResponse();

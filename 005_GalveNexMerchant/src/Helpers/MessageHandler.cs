@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
@@ -186,9 +187,9 @@ namespace GalveNex.Merchant.Helpers
         /// <summary>
         /// Runs the commands in order; a query's rows come back as one JSON array per command.
         /// </summary>
-        System.Collections.Generic.List<string> RunIntegration(MerchantIntegrationMsg msg, bool query)
+        List<string> RunIntegration(MerchantIntegrationMsg msg, bool query)
         {
-            var rows = new System.Collections.Generic.List<string>();
+            var rows = new List<string>();
             Func<string, DataTable> select;
             Action<string> execute;
             Action disconnect;
@@ -212,7 +213,7 @@ namespace GalveNex.Merchant.Helpers
             }
             try
             {
-                foreach (string command in (msg.Commands ?? new System.Collections.Generic.List<string>()).Select(c => c.Trim()).Where(c => c.Length > 0))
+                foreach (string command in (msg.Commands ?? new List<string>()).Select(c => c.Trim()).Where(c => c.Length > 0))
                 {
                     Log("Running " + command);
                     if (query)

@@ -39,7 +39,7 @@ class Handler(http.server.BaseHTTPRequestHandler):
         account = os.path.join(DATA, DOMAIN.replace(".", "%2e"), "accounts", name.lower() + ".dat")
         if os.path.exists(account):
             return self.answer(409, "<error><exception>UserAlreadyExistsException</exception></error>")
-        done = subprocess.run(["prosodyctl", "--config", CONFIG, "register", name, DOMAIN, password], capture_output=True, text=True)
+        done = subprocess.run(["prosodyctl", "--config", CONFIG, "register", name, DOMAIN, password], capture_output=True, text=True, cwd=DATA)
         if done.returncode != 0:
             return self.answer(500, "<error><exception>%s</exception></error>" % (done.stderr or done.stdout).strip())
         self.answer(201)

@@ -144,13 +144,14 @@ namespace GalveNex.Merchant
             cboPrinterName.Items.Clear();
             // Lists every printer WMI reports for this machine; the sentinel entry is appended
             // after them so it is always last.
-            ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT * from Win32_Printer");
-            ManagementObjectCollection Allprinters = searcher.Get();
+            using ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT * from Win32_Printer");
+            using ManagementObjectCollection Allprinters = searcher.Get();
 
             foreach (ManagementObject printer in Allprinters)
             {
                 string name = printer.GetPropertyValue("Name").ToString();
                 this.cboPrinterName.Items.Add(name);
+                printer.Dispose();
             }
 
             this.cboPrinterName.Items.Add("[Manually enter printer name]");

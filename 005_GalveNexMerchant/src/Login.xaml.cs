@@ -90,15 +90,25 @@ namespace GalveNex.Merchant
         /// </summary>
         private void advCheckBox_Click(object sender, RoutedEventArgs e)
         {
-            Process p = new Process();
-            p.StartInfo.FileName = this._advancedOptionsEXE;
-            p.StartInfo.UseShellExecute = true;
-            p.StartInfo.Verb = "runas";
-            p.Start();
+            try
+            {
+                using (Process p = new Process())
+                {
+                    p.StartInfo.FileName = this._advancedOptionsEXE;
+                    p.StartInfo.UseShellExecute = true;
+                    p.StartInfo.Verb = "runas";
+                    p.Start();
 
-            p.WaitForExit();
-            GalveNex.Merchant.Settings.Core.LoadSettings();
-
+                    p.WaitForExit();
+                }
+                GalveNex.Merchant.Settings.Core.LoadSettings();
+            }
+            catch (Exception ex)
+            {
+                // A cancelled elevation prompt or a missing editor leaves the settings as they were.
+                GalveNex.Common.Common.Log("Exception while opening advanced options", Enums.CommonEnums.LogLevels.Error, "Merchant", ex);
+                MessageBox.Show("Could not open the advanced options.", "Advanced Options", MessageBoxButton.OK, MessageBoxImage.Warning);
+            }
         }
 
         /// <summary>
@@ -107,7 +117,7 @@ namespace GalveNex.Merchant
         /// </summary>
         public Station GetStation()
         {
-            Station ss = new Station();
+            Station ss = null;
             try
             {
                 var dataForStation = new StationVM
@@ -120,9 +130,8 @@ namespace GalveNex.Merchant
                 };
                 string encodedData = "";
                 string response = "";
-                // IsSSLegacyAPI.Value throws when the setting is null, unlike the URL check below
-                // that treats null as non-legacy.
-                if (!Settings.Core.Settings.IsSSLegacyAPI.Value)
+                // A null legacy setting counts as the current API, as in the URL check below.
+                if (Settings.Core.Settings.IsSSLegacyAPI != true)
                 {
                     encodedData = "/Station/GetStationNameForMerchant?" + "id=" + Environment.MachineName + "&clientId=" + dataForStation.ClientId.ToString();
                 }
@@ -138,7 +147,7 @@ namespace GalveNex.Merchant
                     Message = HelpersCore.ToJSON<StationVM>(dataForStation, false)
                 };
                 var api = new API();
-                if (!Settings.Core.Settings.IsSSLegacyAPI.Value)
+                if (Settings.Core.Settings.IsSSLegacyAPI != true)
                 {
                     response = api.APIGet(apiRequestVM);
                 }
@@ -158,8 +167,7 @@ namespace GalveNex.Merchant
                     GalveNex.Common.Common.Log("Did not get a response from the server when getting station", Enums.CommonEnums.LogLevels.Error, "Merchant");
                     throw new Exception("Did not get a response from the server when getting station");
                 }
-                // On any failure an empty Station is returned rather than null, after the error
-                // dialog.
+                // On any failure null is returned after the error dialog, so the setup wizard opens.
                 return ss;
             }
             catch (Exception ex)
@@ -175,13 +183,13 @@ namespace GalveNex.Merchant
 
         /// <summary>
         /// Expects a VoidResultsVM whose first result holds the station JSON; errors or parse
-        /// failures give an empty Station, not null.
+        /// failures give null, as no station does.
         /// </summary>
         public Station ParseJsonStationResponse(string response)
         {
             VoidResultsVM voidRes;
             voidRes = HelpersCore.FromJSON<VoidResultsVM>(response, typeof(VoidResultsVM));
-            Station stationToReturn = new Station();
+            Station stationToReturn = null;
             if (voidRes.Errors.Count > 0)
             {
                 Common.LoggedIntoSS = false;

@@ -72,6 +72,7 @@ namespace GalveNex.Merchant
 
 
 
+                    cboConnectionType.Items.Clear();
                     cboConnectionType.Items.Add(new ComboBoxItem() { Content = "MSSQL" });
                     cboConnectionType.Items.Add(new ComboBoxItem() { Content = "OLEDB" });
                     cboConnectionType.Items.Add(new ComboBoxItem() { Content = "ODBC" });
@@ -84,6 +85,7 @@ namespace GalveNex.Merchant
                     break;
                 case "UPDATE INTEGRATION":
 
+                    cboConnectionType.Items.Clear();
                     cboConnectionType.Items.Add(new ComboBoxItem() { Content = "MSSQL" });
                     cboConnectionType.Items.Add(new ComboBoxItem() { Content = "OLEDB" });
                     cboConnectionType.Items.Add(new ComboBoxItem() { Content = "ODBC" });
@@ -105,22 +107,28 @@ namespace GalveNex.Merchant
             Cursor = Cursors.Wait;
             cboPrinterName.Items.Clear();
 
-            ManagementObjectSearcher objMOS = new ManagementObjectSearcher("SELECT * from Win32_Printer");
-            ManagementObjectCollection objMOC = objMOS.Get();
-
-            foreach (ManagementBaseObject printer in objMOC)
+            try
             {
-                // Each printer's Name becomes the entry that TestPrint later sends as PrinterName.
-                string printerName = printer.GetPropertyValue("Name").ToString();
-                object printerStatus = printer.GetPropertyValue("Status");
-                bool defaultPrinter = (bool)printer.GetPropertyValue("Default");
-                bool networkPrinter = (bool)printer.GetPropertyValue("Network");
+                using ManagementObjectSearcher objMOS = new ManagementObjectSearcher("SELECT * from Win32_Printer");
+                using ManagementObjectCollection objMOC = objMOS.Get();
 
-                cboPrinterName.Items.Add(printerName);
+                foreach (ManagementBaseObject printer in objMOC)
+                {
+                    // Each printer's Name becomes the entry that TestPrint later sends as PrinterName.
+                    string printerName = printer.GetPropertyValue("Name").ToString();
+                    object printerStatus = printer.GetPropertyValue("Status");
+                    bool defaultPrinter = (bool)printer.GetPropertyValue("Default");
+                    bool networkPrinter = (bool)printer.GetPropertyValue("Network");
+
+                    cboPrinterName.Items.Add(printerName);
 
 
+                }
             }
-            Cursor = Cursors.Arrow;
+            finally
+            {
+                Cursor = Cursors.Arrow;
+            }
 
         }
 

@@ -415,7 +415,10 @@ namespace GalveNex.Merchant
                 Error err = new Error(ex.Message, ex, "Login", "Error logging in", DateTime.Now, "");
                 Common.DisplayErrors(new List<ErrorVM>() { new ErrorVM(err) });
             }
-
+            finally
+            {
+                Cursor = System.Windows.Input.Cursors.Arrow;
+            }
 
         }
 
@@ -434,7 +437,8 @@ namespace GalveNex.Merchant
                 retryLoginCount++;
                 // After five straight failures the user is asked whether to continue. The count is
                 // reset either way, so choosing OK starts another run of five tries. Choosing
-                // Cancel only shows the window, and the timer stays stopped until the next login.
+                // Cancel only shows the window (on its own thread, as this runs on a worker), and
+                // the timer stays stopped until the next login.
                 if (retryLoginCount >= 5)
                 {
                     retryLoginCount = 0; // Reset count to allow for a an eventual retry.
@@ -444,7 +448,7 @@ namespace GalveNex.Merchant
                         LoginToChat();
                     }
                     else
-                        Show();
+                        Dispatcher.Invoke(Show);
                 }
                 else
                 {
@@ -462,17 +466,18 @@ namespace GalveNex.Merchant
         private void SetLogText(string text)
         {
             // The text is passed through a field, because UpdateDashBoardLog takes no arguments.
-            // Invoke is synchronous, so the field is read before the call returns.
-            logMessage = text;
+            // The field is only written on the window's thread, so calls from several threads
+            // cannot overwrite each other's text.
             if (rtbLog.Dispatcher.CheckAccess())
             {
                 // InvokeRequired returns false.
+                logMessage = text;
                 UpdateDashBoardLog();
             }
             else
             {
                 // InvokeRequired returns true.
-                rtbLog.Dispatcher.Invoke(new Action(UpdateDashBoardLog));
+                rtbLog.Dispatcher.Invoke(new Action(() => SetLogText(text)));
             }
         }
 
@@ -508,7 +513,7 @@ namespace GalveNex.Merchant
                 string endPoint = "";
                 // The legacy API takes the id as a path segment, while the new API takes it as a
                 // query string.
-                if (!Settings.Core.Settings.IsSSLegacyAPI.Value)
+                if (Settings.Core.Settings.IsSSLegacyAPI != true)
                     endPoint = "/Merchant/LogoutMerchant/?id=" + Common.LoggedInMerchant.Id.ToString(); //new API
                 else
                     endPoint = "/Merchant/LogoutMerchant/" + Common.LoggedInMerchant.Id.ToString(); //legacy API

@@ -3,15 +3,18 @@
 be had here. It takes POST <user><username/><password/></user> and creates that user in the local
 prosody; a user that exists already gets the error body holding UserAlreadyExistsException.
 
-usage: registration.py PORT PROSODY_CONFIG DATA_PATH DOMAIN
+It answers over HTTPS with the chat server's certificate.
+
+usage: registration.py PORT PROSODY_CONFIG DATA_PATH DOMAIN CERTIFICATE KEY
 """
 import http.server
 import os
+import ssl
 import subprocess
 import sys
 import xml.etree.ElementTree as ET
 
-PORT, CONFIG, DATA, DOMAIN = int(sys.argv[1]), sys.argv[2], sys.argv[3], sys.argv[4]
+PORT, CONFIG, DATA, DOMAIN, CERTIFICATE, KEY = int(sys.argv[1]), *sys.argv[2:7]
 
 
 class Handler(http.server.BaseHTTPRequestHandler):
@@ -45,4 +48,8 @@ class Handler(http.server.BaseHTTPRequestHandler):
         self.answer(201)
 
 
-http.server.ThreadingHTTPServer(("127.0.0.1", PORT), Handler).serve_forever()
+server = http.server.ThreadingHTTPServer(("127.0.0.1", PORT), Handler)
+tls = ssl.SSLContext(ssl.PROTOCOL_TLS_SERVER)
+tls.load_cert_chain(CERTIFICATE, KEY)
+server.socket = tls.wrap_socket(server.socket, server_side=True)
+server.serve_forever()

@@ -12,7 +12,7 @@ import json
 import re
 import threading
 import uuid
-from urllib.parse import parse_qs, urlparse
+from urllib.parse import parse_qs, unquote, urlparse
 
 args = argparse.ArgumentParser()
 args.add_argument("port", type=int)
@@ -129,7 +129,7 @@ class Handler(http.server.BaseHTTPRequestHandler):
         vm = json.loads(body) if body.strip() else {}
         with lock:
             if call == ("GET", "merchant", "validateuser"):
-                return self.answer(200, validate_user(query.get("id") or tail))
+                return self.answer(200, validate_user(query.get("id") or unquote(tail)))
             if call == ("POST", "account", "merchantssologin"):
                 password, name = sso.get((vm.get("UserName") or "").lower(), (None, None))
                 if name is None or password != vm.get("Password"):

@@ -86,6 +86,8 @@ namespace GalveNex.Tests
             using var chat = new ChatHelper();
             var error = Assert.Throws<AggregateException>(() => chat.Login().Result).InnerException;
             Assert.Equal("Chat Login", Assert.IsType<GalveNex.Models.Error>(error).Origin);
+            // A certificate this station does not trust is refused.
+            Assert.False(ChatHelper.ValidateServerCertificate(null, null, null, System.Net.Security.SslPolicyErrors.RemoteCertificateChainErrors));
         }
     }
 }

@@ -123,7 +123,7 @@ namespace GalveNex.Merchant.Helpers
             string userName = Common.LoggedInMerchant.ChatUserName;
             string password = Common.LoggedInMerchant.ChatPassword;
 
-            // To be used for self signed certificate.
+            // A self-signed chat server's certificate must be trusted on the station.
             this.sharpXmppClient = new XmppClient(chatHost, chatServer, userName, password, serverPort, true, ValidateServerCertificate);
             this.sharpXmppClient.Error += this.SharpXmppClient_Error;
             this.sharpXmppClient.Message += this.SharpXmppClient_Message;
@@ -173,7 +173,7 @@ namespace GalveNex.Merchant.Helpers
 
         public static bool ValidateServerCertificate(object sender, X509Certificate certificate, X509Chain chain, SslPolicyErrors sslPolicyErrors)
         {
-            return true;
+            return sslPolicyErrors == SslPolicyErrors.None;
         }
 
         private bool TryRegister()
@@ -183,7 +183,7 @@ namespace GalveNex.Merchant.Helpers
                 Common.Log("Registering chat user...");
 
                 // build URL
-                string registerURL = string.Format("http://{0}:{1}/{2}", Core.Settings.ChatHostUrl.ToString().TrimEnd('/'), Core.Settings.ChatRegistrationPort.ToString(), Core.Settings.ChatRegistrationAPIURL.TrimStart('/'));
+                string registerURL = string.Format("https://{0}:{1}/{2}", Core.Settings.ChatHostUrl.ToString().TrimEnd('/'), Core.Settings.ChatRegistrationPort.ToString(), Core.Settings.ChatRegistrationAPIURL.TrimStart('/'));
 
                 // use GalveNex common API
                 var request = new APIRequestVM

@@ -98,12 +98,12 @@ namespace GalveNex.Merchant.Helpers
                 contor = "";
                 if (Core.Settings.IsSSLegacyAPI == true)
                 {
-                    contor = "/Merchant/ValidateUser/" + LoginService.UserName;
+                    contor = "/Merchant/ValidateUser/" + Uri.EscapeDataString(LoginService.UserName);
                 }
                 else
                 {
 
-                    contor = "/Merchant/ValidateUser?id=" + LoginService.UserName;
+                    contor = "/Merchant/ValidateUser?id=" + Uri.EscapeDataString(LoginService.UserName);
                 }
 
                 APIRequestVM request = new APIRequestVM

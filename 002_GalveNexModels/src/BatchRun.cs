@@ -20,9 +20,10 @@ namespace GalveNex.Models
         [DataMember]
         public BatchProcess BatchProcess { get; set; }
         /// <summary>
-        /// No ForeignKey attribute, so the link to BatchProcess relies on Entity Framework naming
-        /// conventions.
+        /// Entity Framework's naming conventions do not match the underscored name, so the
+        /// ForeignKey attribute links the run to its BatchProcess.
         /// </summary>
+        [ForeignKey("BatchProcess")]
         [DataMember]
         public int BatchProcess_Id { get; set; }
         [DataMember]

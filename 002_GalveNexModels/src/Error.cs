@@ -24,9 +24,7 @@ namespace GalveNex.Models
         public DateTime TimeStamp
         {
             get { return timeStamp; }
-            // The setter ignores the value passed in and records the current local time, so the
-            // constructor's timestamp argument has no effect.
-            set { timeStamp = DateTime.Now; }
+            set { timeStamp = value; }
         } //time that the error message is created
         [DataMember]
         public string Resolution { get; set; }// What to do to rectify the error.
@@ -41,7 +39,6 @@ namespace GalveNex.Models
         {
             Origin = origin;
             UserMessage = usermessage;
-            // Goes through the setter, so TimeStamp becomes the construction time, not timestamp.
             TimeStamp = timestamp;
             Resolution = resolution;
         }

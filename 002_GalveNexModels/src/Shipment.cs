@@ -93,64 +93,76 @@ namespace GalveNex.Models
         public bool FromOrderEntry { get; set; }
 
         /// <summary>
-        /// Each nullable *_Id pairs with the ShipmentAddress property after it. Null means that
-        /// role has no address. Several roles may point at the same address row.
+        /// Each nullable *_Id is the foreign key of the ShipmentAddress property after it. Null means
+        /// that role has no address. Several roles may point at the same address row.
         /// </summary>
+        [ForeignKey("ShipTo")]
         [DataMember]
         public int? ShipTo_Id { get; set; }
         [DataMember]
         public ShipmentAddress ShipTo { get; set; }
 
+        [ForeignKey("ShipFrom")]
         [DataMember]
         public int? ShipFrom_Id { get; set; }
         [DataMember]
         public ShipmentAddress ShipFrom { get; set; }
 
+        [ForeignKey("BillTo")]
         [DataMember]
         public int? BillTo_Id { get; set; }
         [DataMember]
         public ShipmentAddress BillTo { get; set; }
 
+        [ForeignKey("ShipFor")]
         [DataMember]
         public int? ShipFor_Id { get; set; }
         [DataMember]
         public ShipmentAddress ShipFor { get; set; }
 
+        [ForeignKey("Return_ShipTo")]
         [DataMember]
         public int? Return_ShipTo_Id { get; set; }
         [DataMember]
         public ShipmentAddress Return_ShipTo { get; set; }
 
+        [ForeignKey("Return_ShipFrom")]
         [DataMember]
         public int? Return_ShipFrom_Id { get; set; }
         [DataMember]
         public ShipmentAddress Return_ShipFrom { get; set; }
 
+        [ForeignKey("Return_BillTo")]
         [DataMember]
         public int? Return_BillTo_Id { get; set; }
         [DataMember]
         public ShipmentAddress Return_BillTo { get; set; }
 
+        [ForeignKey("Importer")]
         [DataMember]
         public int? Importer_Id { get; set; }
         [DataMember]
         public ShipmentAddress Importer { get; set; }
 
+        [ForeignKey("Exporter")]
         [DataMember]
         public int? Exporter_Id { get; set; }
         [DataMember]
         public ShipmentAddress Exporter { get; set; }
 
+        [ForeignKey("Producer")]
         [DataMember]
         public int? Producer_Id { get; set; }
         [DataMember]
         public ShipmentAddress Producer { get; set; }
 
+        [ForeignKey("Origin")]
         [DataMember]
         public int? Origin_Id { get; set; }
         [DataMember]
         public ShipmentAddress Origin { get; set; }
 
+        [ForeignKey("TaxesBillTo")]
         [DataMember]
         public int? TaxesBillTo_Id { get; set; }
         [DataMember]
@@ -343,6 +355,7 @@ namespace GalveNex.Models
         [DataMember]
         public bool IsBatchProcessed { get; set; }
 
+        [ForeignKey("BatchEntry")]
         [DataMember]
         public int? BatchEntry_Id { get; set; }
 

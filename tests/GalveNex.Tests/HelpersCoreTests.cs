@@ -250,6 +250,19 @@ namespace GalveNex.Tests
             var box = new CartonizationBox { Length = 4, Width = 10, Height = 6 };
             box.Items.Add(new CartonizationItem { Length = 2, Width = 3, Height = 1, Quantity = 3, UnitWeight = 1.5 });
             Assert.Equal((240, 6, 30, 4.5), (box.TotalBoxCubes, box.TotalItemCubes, box.TotalLGirth, box.TotalWeight));
+
+            // The boxes travel through the data-contract serializer their attributes name.
+            T RoundTrip<T>(T value)
+            {
+                var serializer = new System.Runtime.Serialization.DataContractSerializer(typeof(T));
+                var stream = new MemoryStream();
+                serializer.WriteObject(stream, value);
+                stream.Position = 0;
+                return (T)serializer.ReadObject(stream);
+            }
+            CartonizationBox read = RoundTrip(new PossibleCarton { Box = box }).Box;
+            Assert.Equal((240, 6, 4.5), (read.TotalBoxCubes, read.TotalItemCubes, read.TotalWeight));
+            Assert.Equal("0x0x0 -> 10x4x6", RoundTrip(cube).ReadableCoordinates);
         }
     }
 }

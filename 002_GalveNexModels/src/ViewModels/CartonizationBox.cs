@@ -22,16 +22,16 @@ namespace GalveNex.Models.ViewModels
         public double Height { get; set; }
         /// <summary>
         /// The totals are worked out on every read from the current sizes and items. Nothing is
-        /// stored.
+        /// stored; the empty setters only let a data-contract serializer read a box back.
         /// </summary>
         [DataMember]
-        public int TotalBoxCubes { get { return GetTotalCubes(); } }
+        public int TotalBoxCubes { get { return GetTotalCubes(); } private set { } }
         [DataMember]
-        public int TotalItemCubes { get { return GetTotalItemCubes(); } }
+        public int TotalItemCubes { get { return GetTotalItemCubes(); } private set { } }
         [DataMember]
-        public int TotalLGirth { get { return GetTotalLGirth(); } }
+        public int TotalLGirth { get { return GetTotalLGirth(); } private set { } }
         [DataMember]
-        public double TotalWeight { get { return GetTotalWeight(); } }
+        public double TotalWeight { get { return GetTotalWeight(); } private set { } }
 
         /// <summary>
         /// Items starts empty. A data-contract deserialized box skips this constructor, and the

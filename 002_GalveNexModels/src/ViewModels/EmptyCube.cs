@@ -27,17 +27,17 @@ namespace GalveNex.Models.ViewModels
         public int Height { get; set; }
 
         [DataMember]
-        public int TotalBoxCubes { get { return this.Length * this.Width * this.Height; } }
+        public int TotalBoxCubes { get { return this.Length * this.Width * this.Height; } private set { } }
 
         /// <summary>
         /// Exclusive-looking end: X 5 with Length 10 gives EndX 15.
         /// </summary>
         [DataMember]
-        public int EndX { get { return this.X + this.Length; } }
+        public int EndX { get { return this.X + this.Length; } private set { } }
         [DataMember]
-        public int EndY { get { return this.Y + this.Height; } }
+        public int EndY { get { return this.Y + this.Height; } private set { } }
         [DataMember]
-        public int EndZ { get { return this.Z + this.Width; } }
+        public int EndZ { get { return this.Z + this.Width; } private set { } }
 
         /// <summary>
         /// True when the span covers this cube's X range or either end lies inside it; bounds are
@@ -57,6 +57,6 @@ namespace GalveNex.Models.ViewModels
         }
 
         [DataMember]
-        public string ReadableCoordinates { get { return string.Format("{0}x{1}x{2} -> {3}x{4}x{5}", this.X, this.Y, this.Z, this.EndX, this.EndY, this.EndZ); } }
+        public string ReadableCoordinates { get { return string.Format("{0}x{1}x{2} -> {3}x{4}x{5}", this.X, this.Y, this.Z, this.EndX, this.EndY, this.EndZ); } private set { } }
     }
 }

@@ -150,6 +150,7 @@ namespace GalveNex.Models.ViewModels
             {
                 return string.Format("{0}, {1}, {2}", this.ShipTo_City, this.ShipTo_State, this.ShipTo_Zip);
             }
+            private set { }
         }
 
 		[DataMember]
@@ -201,6 +202,7 @@ namespace GalveNex.Models.ViewModels
             {
                 return string.Format("{0} {1} {2}, {3} {4}", this.ShipTo_Company,this.ShipTo_Address1,this.ShipTo_City, this.ShipTo_State, this.ShipTo_Zip);
             }
+            private set { }
         }
         [DataMember]
         public string FieldValue0 { get; set; }
@@ -272,6 +274,7 @@ namespace GalveNex.Models.ViewModels
 			{
 				return string.Format("{0} {1} {2}, {3} {4}", this.ShipTo_Company, this.ShipTo_Address1, this.ShipTo_City, this.ShipTo_State, this.ShipTo_Zip);
 			}
+			private set { }
 		}
 		[DataMember]
 		public string FieldValue0 { get; set; }

@@ -56,6 +56,7 @@ namespace GalveNex.Models.ViewModels
             {
                 return GetRotatedLength();
             }
+            private set { }
         }
         [System.Runtime.Serialization.DataMember]
         public int RotatedWidth
@@ -64,6 +65,7 @@ namespace GalveNex.Models.ViewModels
             {
                 return GetRotatedWidth();
             }
+            private set { }
         }
         [System.Runtime.Serialization.DataMember]
         public int RotatedHeight
@@ -72,6 +74,7 @@ namespace GalveNex.Models.ViewModels
             {
                 return GetRotatedHeight();
             }
+            private set { }
         }
         /// <summary>
         /// Product of the rotated sides, so it does not depend on rotation: 10 x 4 x 2 gives 80
@@ -84,6 +87,7 @@ namespace GalveNex.Models.ViewModels
             {
                 return RotatedLength * RotatedWidth * RotatedHeight;
             }
+            private set { }
         }
         /// <summary>
         /// End coordinate on the X axis. X = 5 with a rotated length of 10 gives 15.
@@ -95,6 +99,7 @@ namespace GalveNex.Models.ViewModels
             {
                 return X + RotatedLength;
             }
+            private set { }
         }
         [System.Runtime.Serialization.DataMember]
         public int EndY
@@ -103,6 +108,7 @@ namespace GalveNex.Models.ViewModels
             {
                 return Y + RotatedHeight;
             }
+            private set { }
         }
         [System.Runtime.Serialization.DataMember]
         public int EndZ
@@ -111,6 +117,7 @@ namespace GalveNex.Models.ViewModels
             {
                 return Z + RotatedWidth;
             }
+            private set { }
         }
 
         /// <summary>

@@ -24,7 +24,7 @@ namespace GalveNex.Common
         /// Builds a new configuration on every access, reading batchprocess-settings.json from the
         /// application base directory again each time. Environment variables are added after the
         /// file, so a key set in both takes the environment value. Returns null if the build
-        /// throws, for example when the file is absent.
+        /// throws, for example when the file is absent; its readers then find no keys.
         /// </summary>
         public static Microsoft.Extensions.Configuration.IConfiguration BatchProcessConfiguration
         {
@@ -103,7 +103,7 @@ namespace GalveNex.Common
             if (BatchProessQueueName == null) BatchProessQueueName = "default";
             // ':' separates configuration sections, so queue 'default' reads
             // Queues:default:GalveNexContext.
-            if (OverrideConnectionStringForBatchProcess) return BatchProcessConfiguration.GetSection("Queues:" + BatchProessQueueName + ":GalveNexContext").Value;
+            if (OverrideConnectionStringForBatchProcess) return BatchProcessConfiguration?.GetSection("Queues:" + BatchProessQueueName + ":GalveNexContext").Value;
             else return ConfigurationManager.ConnectionStrings["GalveNexContext"].ConnectionString.ToString();
         }
 
@@ -112,14 +112,14 @@ namespace GalveNex.Common
         {
             // In batch mode the queue key is read with EnsureBoolean's default of false, so a
             // missing key gives false in both modes.
-            if (IsBatchProessOperation) return EnsureBoolean(BatchProcessConfiguration.GetSection("Queues:" + batchProcessQueueName + ":IsEnterpriseApplication").Value);
+            if (IsBatchProessOperation) return EnsureBoolean(BatchProcessConfiguration?.GetSection("Queues:" + batchProcessQueueName + ":IsEnterpriseApplication").Value);
             else return EnsureBoolean(ConfigurationManager.AppSettings["IsEnterpriseApplication"], false);
         }
         // Is this an private cloud operation?
         public static Boolean IsPrivateCloud(string batchProcessQueueName)
         {
             // Follows the same rules as IsEnterprise, using the IsPrivateCloudApplication key.
-            if (IsBatchProessOperation) return EnsureBoolean(BatchProcessConfiguration.GetSection("Queues:" + batchProcessQueueName + ":IsPrivateCloudApplication").Value);
+            if (IsBatchProessOperation) return EnsureBoolean(BatchProcessConfiguration?.GetSection("Queues:" + batchProcessQueueName + ":IsPrivateCloudApplication").Value);
             else return EnsureBoolean(ConfigurationManager.AppSettings["IsPrivateCloudApplication"], false);
         }
 
@@ -1368,7 +1368,7 @@ namespace GalveNex.Common
                     rtn = "IRELAND";
                     break;
                 case "IM":
-                    rtn = "ISLE ";
+                    rtn = "ISLE OF MAN";
                     break;
                 case "IL":
                     rtn = "ISRAEL";
@@ -1425,7 +1425,7 @@ namespace GalveNex.Common
                     rtn = "LIBERIA";
                     break;
                 case "LY":
-                    rtn = "LIBYAN ";
+                    rtn = "LIBYAN ARAB JAMAHIRIYA";
                     break;
                 case "LI":
                     rtn = "LIECHTENSTEIN";
@@ -2132,7 +2132,7 @@ namespace GalveNex.Common
                 case "IRELAND":
                     rtn = "IE";
                     break;
-                case "ISLE ":
+                case "ISLE OF MAN":
                     rtn = "IM";
                     break;
                 case "ISRAEL":
@@ -2192,7 +2192,7 @@ namespace GalveNex.Common
                 case "LIBERIA":
                     rtn = "LR";
                     break;
-                case "LIBYAN ":
+                case "LIBYAN ARAB JAMAHIRIYA":
                     rtn = "LY";
                     break;
                 case "LIECHTENSTEIN":
@@ -3106,7 +3106,7 @@ namespace GalveNex.Common
             // gives the same two-letter code.
             foreach (var ci in System.Globalization.CultureInfo.GetCultures(System.Globalization.CultureTypes.SpecificCultures))
             {
-                var ri = new System.Globalization.RegionInfo(ci.LCID);
+                var ri = new System.Globalization.RegionInfo(ci.Name);
                 if (ri.ThreeLetterISORegionName.ToUpper() == name)
                 {
                     return ri.TwoLetterISORegionName;
@@ -4071,7 +4071,7 @@ namespace GalveNex.Common
                     }
                     break;
             }
-            NLog.MDC.Remove("id");
+            NLog.MDC.Remove("foldername");
         }
 
         /// <summary>

@@ -60,16 +60,25 @@ namespace GalveNex.Tests
             listener.Start();
             Task.Run(() =>
             {
-                using var client = listener.AcceptTcpClient();
-                var stream = client.GetStream();
-                var request = new StringBuilder();
-                int b;
-                while ((b = stream.ReadByte()) != 0x03) request.Append((char)b);
-                byte[] reply = Encoding.ASCII.GetBytes("ACK " + request + "\x03");
-                stream.Write(reply, 0, reply.Length);
+                // The first connection is closed unanswered, each later one answers one message.
+                listener.AcceptTcpClient().Close();
+                for (int answered = 0; answered < 2; answered++)
+                {
+                    using var client = listener.AcceptTcpClient();
+                    var stream = client.GetStream();
+                    var request = new StringBuilder();
+                    int b;
+                    while ((b = stream.ReadByte()) != 0x03) request.Append((char)b);
+                    byte[] reply = Encoding.ASCII.GetBytes("ACK " + request + "\x03");
+                    stream.Write(reply, 0, reply.Length);
+                }
             });
             var tcp = new TCP("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
+            Assert.Equal("COMMON.SYNC", Assert.Throws<Error>(() => tcp.Send("PING")).Origin);
+            // A failed send, like Close, drops the connection: the next Send connects again.
             Assert.Equal("ACK PING", tcp.Send("PING"));
+            tcp.Close();
+            Assert.Equal("ACK PONG", tcp.Send("PONG"));
             tcp.Close();
             listener.Stop();
 
@@ -142,6 +151,7 @@ namespace GalveNex.Tests
         {
             Assert.Equal("GB", C.GetCountryCodeFromName(C.GetCountryName("gb")));
             Assert.Equal("USA", C.Get3DigitCountryCode("US"));
+            Assert.Equal("GB", C.Get2DigitCountryCodeFrom3Digit("gbr"));
             Assert.Throws<Error>(() => C.Get3DigitCountryCode("us"));
             Assert.Equal("ON", C.GetProvinceCodeFromName(C.GetProvinceName("ON", "CA"), "CA"));
             Assert.Equal("TX", C.GetProvinceCodeFromName("TX", "US"));

@@ -15,13 +15,13 @@ namespace GalveNex.Tests
     public class MendTests
     {
         [Fact]
-        public void JsonContentTypesSendApplicationJson()
+        public void ContentTypesSendTheirMediaTypes()
         {
             string seen = null;
             using var server = new Loopback((request, body) => { seen += request.ContentType + ";"; return (200, "ok"); });
-            foreach (var type in new[] { ContentType.JSON, ContentType.Json })
+            foreach (var type in new[] { ContentType.JSON, ContentType.Json, ContentType.FORMDATA })
                 new API().APIPost(new APIRequestVM { RequestURL = server.Url, ContentType = type, Message = "{}" });
-            Assert.Equal("application/json;application/json;", seen);
+            Assert.Equal("application/json;application/json;multipart/form-data;", seen);
         }
 
         [Fact]

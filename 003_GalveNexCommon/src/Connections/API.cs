@@ -23,7 +23,7 @@ namespace GalveNex.Common.Connections
             string retval = "";
             try
             {
-                var t = request.GetResponse();
+                using var t = request.GetResponse();
                 srm = t.GetResponseStream();
 
                 srd = new System.IO.StreamReader(srm);
@@ -37,7 +37,7 @@ namespace GalveNex.Common.Connections
                     // File.Create overwrites any existing file at this path. Bytes are copied raw
                     // rather than decoded as text, so binary payloads such as PDF, PNG or ZPL keep
                     // their exact bytes.
-                    System.IO.FileStream fs = System.IO.File.Create(vm.ExportPath);
+                    using System.IO.FileStream fs = System.IO.File.Create(vm.ExportPath);
 
                     //Read out the response directly into a filestream so that we can export it correctly!
                     byte[] buffer = new byte[4096];
@@ -64,6 +64,7 @@ namespace GalveNex.Common.Connections
                     srm = exc.Response.GetResponseStream();
                     srd = new System.IO.StreamReader(srm);
                     retval = srd.ReadToEnd();
+                    exc.Response.Close();
                     if (retval.Length > 0)
                         throw new System.Exception(retval);
                     else
@@ -92,7 +93,7 @@ namespace GalveNex.Common.Connections
             string retString = "";
             try
             {
-                var t = request.GetResponse();
+                using var t = request.GetResponse();
                 if (t.Headers != null && t.Headers.Count > 0)
                 {
                     retVm.Headers = t.Headers;
@@ -106,7 +107,7 @@ namespace GalveNex.Common.Connections
                 }
                 else
                 {
-                    System.IO.FileStream fs = System.IO.File.Create(vm.ExportPath);
+                    using System.IO.FileStream fs = System.IO.File.Create(vm.ExportPath);
 
                     //Read out the response directly into a filestream so that we can export it correctly!
                     byte[] buffer = new byte[4096];
@@ -130,6 +131,7 @@ namespace GalveNex.Common.Connections
                     srm = exc.Response.GetResponseStream();
                     srd = new System.IO.StreamReader(srm);
                     retString = srd.ReadToEnd();
+                    exc.Response.Close();
                     if (retString.Length > 0)
                         throw new System.Exception(retString);
                     else
@@ -200,6 +202,7 @@ namespace GalveNex.Common.Connections
                     post = exc.Response.GetResponseStream();
                     var isr = new System.IO.StreamReader(post);
                     retString = isr.ReadToEnd();
+                    exc.Response.Close();
                     if (retString.Length > 0)
                         throw new System.Exception(retString);
                     else
@@ -260,6 +263,7 @@ namespace GalveNex.Common.Connections
                     post = exc.Response.GetResponseStream();
                     var isr = new System.IO.StreamReader(post);
                     retString = isr.ReadToEnd();
+                    exc.Response.Close();
                     if (retString.Length > 0)
                         throw new System.Exception(retString);
                     else
@@ -315,6 +319,7 @@ namespace GalveNex.Common.Connections
                     post = exc.Response.GetResponseStream();
                     var isr = new System.IO.StreamReader(post);
                     retString = isr.ReadToEnd();
+                    exc.Response.Close();
                     if ((retString ?? "").Length > 0)
                         throw new System.Exception(retString);
                     else
@@ -371,6 +376,7 @@ namespace GalveNex.Common.Connections
                     srm = exc.Response.GetResponseStream();
                     srd = new System.IO.StreamReader(srm);
                     retVal = srd.ReadToEnd();
+                    exc.Response.Close();
                     throw new System.Exception(retVal);
                 }
                 else
@@ -395,9 +401,9 @@ namespace GalveNex.Common.Connections
                 case Models.ViewModels.ContentType.Json:
                     ct = "application/json"; break;
                 case Models.ViewModels.ContentType.FORMDATA:
-                    ct = "text/html;q=0.9,*/*;q=0.8"; break;
+                    ct = "multipart/form-data"; break;
                 case Models.ViewModels.ContentType.IMAGEPNG:
-                    ct = "application/png"; break;
+                    ct = "image/png"; break;
                 case Models.ViewModels.ContentType.PDF:
                     ct = "application/pdf"; break;
                 case Models.ViewModels.ContentType.ZPL:

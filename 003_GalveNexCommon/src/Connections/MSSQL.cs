@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Data;
 using System.Data.SqlClient;
 using GalveNex.Models.ViewModels;
@@ -42,6 +43,7 @@ namespace GalveNex.Common.Connections
                     try { if (_connection.State != System.Data.ConnectionState.Open)Connect(); }
                     catch
                     {
+                        _connection.Dispose();
                         _connection = null;
                         _connection = new SqlConnection(ConnectionString);
                         Connect();
@@ -230,7 +232,7 @@ namespace GalveNex.Common.Connections
 
         /// <summary>
         /// Builds a readable form of the command by substituting each parameter name with its value
-        /// as text, in collection order. Only Text, VarChar and Date values get quotes; NVarChar,
+        /// as text, longest name first, so @p1 does not rewrite @p10. Only Text, VarChar and Date values get quotes; NVarChar,
         /// numbers and other types go in bare. A null Value becomes empty text.
         /// </summary>
         internal string sqlCommandView(ref SqlCommand cmd)
@@ -239,7 +241,7 @@ namespace GalveNex.Common.Connections
             try
             {
                 string itemCommand = cmd.CommandText;
-                foreach (SqlParameter val in cmd.Parameters)
+                foreach (SqlParameter val in cmd.Parameters.Cast<SqlParameter>().OrderByDescending(p => p.ParameterName.Length))
                 {
                     bool addApostrophe = false;
                     switch (val.SqlDbType)

@@ -2,6 +2,7 @@ using GalveNex.Enums;
 using GalveNex.Models;
 using GalveNex.Models.ViewModels;
 using System;
+using System.Linq;
 using System.Data;
 using System.Data.Odbc;
 using System.Data.OleDb;
@@ -44,6 +45,7 @@ namespace GalveNex.Common.Connections
                     try { if (_connection.State != System.Data.ConnectionState.Open)Connect(); }
                     catch
                     {
+                        _connection.Dispose();
                         _connection = null;
                         _connection = new OdbcConnection(ConnectionString);
                         Connect();
@@ -200,7 +202,7 @@ namespace GalveNex.Common.Connections
 
         /// <summary>
         /// Builds a readable form of the command by substituting parameter names with their values
-        /// as text. Only DbType Date and String are quoted. A null Value on any other type throws
+        /// as text, longest name first, so @p1 does not rewrite @p10. Only DbType Date and String are quoted. A null Value on any other type throws
         /// NullReferenceException, which is passed on to the caller.
         /// </summary>
         internal string sqlCommandView(ref OdbcCommand cmd)
@@ -209,7 +211,7 @@ namespace GalveNex.Common.Connections
             try
             {
                 string itemCommand = cmd.CommandText;
-                foreach (OdbcParameter val in cmd.Parameters)
+                foreach (OdbcParameter val in cmd.Parameters.Cast<OdbcParameter>().OrderByDescending(p => p.ParameterName.Length))
                 {
                     var addApostrophe = false;
                     switch (val.DbType)

@@ -1,6 +1,7 @@
 using GalveNex.Enums;
 using GalveNex.Models;
 using System;
+using System.Linq;
 using System.Data;
 using System.Data.OleDb;
 using System.Data.SqlClient;
@@ -42,6 +43,7 @@ namespace GalveNex.Common.Connections
                     try { if (_connection.State != System.Data.ConnectionState.Open)Connect(); }
                     catch
                     {
+                        _connection.Dispose();
                         _connection = null;
                         _connection = new OleDbConnection(ConnectionString);
                         Connect();
@@ -198,7 +200,7 @@ namespace GalveNex.Common.Connections
 
         /// <summary>
         /// Builds a readable form of the command by substituting parameter names with their values
-        /// as text. Only DbType Date and String are quoted. A null Value on any other type throws
+        /// as text, longest name first, so @p1 does not rewrite @p10. Only DbType Date and String are quoted. A null Value on any other type throws
         /// NullReferenceException, which is passed on to the caller.
         /// </summary>
         internal string sqlCommandView(ref OleDbCommand cmd)
@@ -207,7 +209,7 @@ namespace GalveNex.Common.Connections
             try
             {
                 string itemCommand = cmd.CommandText;
-                foreach (OleDbParameter val in cmd.Parameters)
+                foreach (OleDbParameter val in cmd.Parameters.Cast<OleDbParameter>().OrderByDescending(p => p.ParameterName.Length))
                 {
                     var addApostrophe = false;
                     switch (val.DbType)

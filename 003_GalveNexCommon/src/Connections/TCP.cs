@@ -8,8 +8,8 @@ using GalveNex.Models.ViewModels;
 namespace GalveNex.Common.Connections
 {
     /// <summary>
-    /// Keeps one TcpClient per instance, connected on the first Send and reused by later sends.
-    /// Each message and each reply ends with TerminationChar, which defaults to 0x03.
+    /// Keeps one TcpClient per instance, connected on the first Send and reused by later sends. A
+    /// failed Send or a Close drops it, so the next Send connects again. Each message and each reply ends with TerminationChar, which defaults to 0x03.
     /// </summary>
     public class TCP
     {
@@ -111,7 +111,7 @@ namespace GalveNex.Common.Connections
                 }
             }
             catch (Error exc) { throw exc; }
-            catch (Exception exc) { throw new Error(exc.Message, exc, "COMMON.SYNC", "", DateTime.Now, ""); }
+            catch (Exception exc) { Close(); throw new Error(exc.Message, exc, "COMMON.SYNC", "", DateTime.Now, ""); }
 
             return retVal;
         }
@@ -126,6 +126,8 @@ namespace GalveNex.Common.Connections
             {
                 tcpClient.Close();
                 netStream.Close();
+                tcpClient = null;
+                netStream = null;
             }
         }
         #endregion

@@ -16,6 +16,12 @@ namespace GalveNex.Tests
 
     public class HelpersCoreTests
     {
+        class Measures
+        {
+            public float Weight { get; set; }
+            public long Count { get; set; }
+        }
+
         static Profile NewProfile() => new Profile
         {
             OriginAddress = new ProfileAddress { Company = "GALVENEX Warehouse", Address1 = "1 Dock Rd", City = "Austin", State = "TX", Zip = "78701", Country = "US", Phone = "5125550100" },
@@ -38,10 +44,18 @@ namespace GalveNex.Tests
             Assert.Equal("1 Dock Rd", shipment.ShipFrom.Address1);
             Assert.Throws<Exception>(() => H.SetOriginAddress(ref shipment, new Profile()));
 
+            // A return shipment with no ship-from gets its own copy of the origin.
+            var returned = new Shipment { PrintReturnLabels = true, Origin = new ShipmentAddress { Id = 7, Company = "Dock 2" } };
+            H.SetReturnAddress(ref returned, profile);
+            Assert.NotSame(returned.Origin, returned.ShipFrom);
+            Assert.Equal((7, 0, "Dock 2"), (returned.Origin.Id, returned.ShipFrom.Id, returned.ShipFrom.Company));
+
             Assert.Equal("01234", H.GetZip5("1234", "US"));
             Assert.Equal("12345-6789", H.GetFullZip("123456789", "US"));
             Assert.Equal("6789", H.GetZip4("12345-6789", "US"));
             Assert.Equal("123", H.GetZip3("12345-6789", "US"));
+            Assert.Equal("787", H.GetZip3("78701", "US"));
+            Assert.Equal("00000", H.GetZip5(null, "US"));
             Assert.Equal("K1A0B1", H.GetFullZip("K1A 0B1", "CA"));
 
             var address = H.CheckShipmentAddress(new ShipmentAddress { Address1 = "5 High St", Country = "England", State = "", Phone = "(512) 555-01 00" }, new Client(), profile);
@@ -64,6 +78,12 @@ namespace GalveNex.Tests
 
             H.ApplyMarkups(ref shipment, profile);
             Assert.Equal(111.5, shipment.MarkupTotalCharge);
+
+            // With a package markup the total is every package's, box charges included.
+            shipment.Packages[1].MarkupPercentage = 10;
+            H.ApplyMarkups(ref shipment, profile);
+            Assert.Equal(26.5 + 82.5, shipment.MarkupTotalCharge);
+            shipment.Packages[1].MarkupPercentage = 0;
 
             H.CheckBoxTypeDimensions(ref shipment, profile);
             Assert.Equal("10X8X4", shipment.Packages[0].Dimensions);
@@ -88,8 +108,13 @@ namespace GalveNex.Tests
             var loaded = (Shipment)H.SetObjectPropertiesFromDictionary(new Shipment(), new Dictionary<string, string> { ["OrderNumber"] = "2002", ["TotalWeight"] = "4.5", ["ReturnReceipt"] = "Y" });
             Assert.Equal(("2002", 4.5, true), (loaded.OrderNumber, loaded.TotalWeight, loaded.ReturnReceipt));
 
-            var filled = (Shipment)H.CheckPropertiesAgainstDefaults(new Shipment { Status = "" }, new Shipment { Status = "OPEN", Zone = "" });
-            Assert.Equal(("OPEN", ""), (filled.Status, filled.Zone));
+            var defaults = new Shipment { Status = "OPEN", Zone = "", TotalPalletCount = 2, ShipTo = new ShipmentAddress { Country = "US" } };
+            var filled = (Shipment)H.CheckPropertiesAgainstDefaults(new Shipment { Status = "" }, defaults);
+            Assert.Equal(("OPEN", "", 2, "US"), (filled.Status, filled.Zone, filled.TotalPalletCount, filled.ShipTo.Country));
+            Assert.NotSame(defaults.ShipTo, filled.ShipTo);
+
+            var measures = (Measures)H.SetObjectPropertiesFromDictionary(new Measures(), new Dictionary<string, string> { ["Weight"] = "2.5", ["Count"] = "40" });
+            Assert.Equal((2.5f, 40L), (measures.Weight, measures.Count));
         }
 
         [Fact]
@@ -106,6 +131,9 @@ namespace GalveNex.Tests
             lines = new List<string> { "Suite 5", "", "Dallas", "" };
             H.ConsolidateStringList(ref lines, 0, true);
             Assert.Equal(new[] { "", "", "Suite 5", "Dallas" }, lines);
+            lines = new List<string> { "Building 5", "Dock Road" };
+            H.ConsolidateStringList(ref lines, 6);
+            Assert.Equal(new[] { "Buildi", "ng 5", "Dock R", "oad" }, lines);
         }
 
         [Fact]
@@ -163,6 +191,9 @@ namespace GalveNex.Tests
             Assert.NotSame(shipment, copy);
             Assert.Equal("1001", H.FromJSON<Shipment>(shipment.ToJSON(), typeof(Shipment)).OrderNumber);
             Assert.Equal(new[] { "1", "x" }, H.ParseJSONArray("[1,\"x\"]"));
+            var boxes = new[] { "A", "B", "C" };
+            H.RemoveAt(ref boxes, 1);
+            Assert.Equal(new[] { "A", "C" }, boxes);
             var root = new InvalidOperationException("root");
             Assert.Same(root, H.GetRootException(new Exception("outer", new Exception("middle", root))));
             Assert.Equal("Third party", Terms.ThirdParty.ToStringDescription());
@@ -190,6 +221,7 @@ namespace GalveNex.Tests
             Shipment master = First("1", 2);
             H.ConsolidateShipments(ref master, First("2", 3));
             Assert.Equal("PO-1/PO-2", master.PONumber);
+            Assert.Equal(new[] { "1", "2" }, master.Orders.Select(o => o.OrderNumber));
             Assert.Equal(2, master.TotalPackageCount);
 
             var packing = new PackingHeader { OrderNumber = "1", AvailableItems = new List<PackingItem>(), BackorderedItems = new List<PackingItem>(), UnpackedItems = new List<PackingItem>(), Packages = new List<PackingPackage>() };

@@ -95,7 +95,7 @@ namespace GalveNex.Internal
                 if (s.Origin == null)
                     SetOriginAddress(ref s, ProfileSettings);
 
-                OriginInfo = s.Origin;
+                OriginInfo = FromJSON<ShipmentAddress>(ToJSON(s.Origin), typeof(ShipmentAddress));
             }
 
             if (s.ShipFrom == null)
@@ -155,7 +155,7 @@ namespace GalveNex.Internal
             {
                 sOutZip = sOutZip.PadLeft(5, '0');
 
-                if ((sZip ?? "").Contains("-") || sZip.Length > 5)
+                if ((sZip ?? "").Contains("-") || (sZip ?? "").Length > 5)
                     sOutZip = sZip.Replace("-", "").PadLeft(9, '0').Substring(0, 5);
             }
 
@@ -187,6 +187,8 @@ namespace GalveNex.Internal
 
                 if (sZip.Contains("-") || sZip.Length > 5)
                     sOutZip = sZip.Trim().Replace("-", "").PadLeft(9, '0').Substring(0, 3);
+                else
+                    sOutZip = sZip.Substring(0, 3);
             }
 
             return sOutZip;
@@ -531,6 +533,7 @@ namespace GalveNex.Internal
             s.MarkupDiscountCharge = s.DiscountCharge;
 
             double totalPkgCharges = 0;
+            bool packageMarkups = false;
             double boxTypes = 0;
             // first, see if all packages support the markup, or if this will be a package markup
             foreach (ShipmentPackage p in s.Packages)
@@ -564,10 +567,11 @@ namespace GalveNex.Internal
                         p.MarkupTotal = p.MarkupTotal + p.MarkupAmount;
                     }
 
-                    totalPkgCharges += p.MarkupTotal;
+                    packageMarkups = true;
                 }
 
                 p.MarkupTotal += boxCharge;
+                totalPkgCharges += p.MarkupTotal;
             }
 
             if (s.MarkupTotalCharge == 0)
@@ -585,7 +589,7 @@ namespace GalveNex.Internal
             }
 
             // only apply package markups to apportioned package weights, if found all are still on total order weight, then it's order level markup
-            if (totalPkgCharges > 0)
+            if (packageMarkups)
             {
                 s.MarkupTotalCharge = totalPkgCharges;
             }
@@ -653,8 +657,8 @@ namespace GalveNex.Internal
                 double diff = MarkupTotal - MarkupTotalCharge2 - BoxTypeTotal;
                 if (diff != 0)
                 {
-                    s.Packages[0].MarkupBase = Math.Round(s.Packages[0].MarkupBase + diff, 2);
-                    s.Packages[0].MarkupTotal = Math.Round(s.Packages[0].MarkupTotal + diff, 2);
+                    s.Packages[0].MarkupBase = Math.Round(s.Packages[0].MarkupBase - diff, 2);
+                    s.Packages[0].MarkupTotal = Math.Round(s.Packages[0].MarkupTotal - diff, 2);
                 }
             }
         }
@@ -769,7 +773,7 @@ namespace GalveNex.Internal
                         }
                         else if (defaultObj_value != null && loadedObj_value == null)
                         {
-                            loadedObj_value = defaultObj_value;
+                            loadedObj.GetType().GetProperty(p.Name).SetValue(loadedObj, MakeCopy(defaultObj_value), null);
                         }
                     }
                     else
@@ -814,7 +818,7 @@ namespace GalveNex.Internal
 
                                     if (valToSet == 0)
                                     {
-                                        thisPropertyInfo.SetValue(loadedObj, defaultVal, null);
+                                        thisPropertyInfo.SetValue(loadedObj, Convert.ChangeType(defaultVal, p.PropertyType), null);
                                     }
                                 }
                             }
@@ -876,7 +880,7 @@ namespace GalveNex.Internal
                                 }
 
                                 dynamic thisPropertyInfo = defaultObjProperties.Where(x => x.Name == p.Name).First();
-                                thisPropertyInfo.SetValue(defaultObj, loadedVal);
+                                thisPropertyInfo.SetValue(defaultObj, Convert.ChangeType(loadedVal, p.PropertyType));
                             }
 
                             if (p.PropertyType == typeof(DateTime) || p.PropertyType == typeof(DateTime?))
@@ -1104,7 +1108,7 @@ namespace GalveNex.Internal
             if (WrapLength > 0)
             {
                 a = stringList.Count;
-                for (int i = 0; i <= a - 1; i++)
+                for (int i = 0; i <= stringList.Count - 1; i++)
                 {
                     if (stringList[i].Trim().Length >= WrapLength)
                     {
@@ -1158,6 +1162,8 @@ namespace GalveNex.Internal
                 {
                     int iStFind = sOrigField.IndexOf("{");
                     int iEndFind = sOrigField.IndexOf("}", iStFind) + 1;
+                    if (iEndFind == 0)
+                        break;
 
                     string sTrans = sOrigField.Substring(iStFind, iEndFind - iStFind);
                     string sReplace = sTrans.Replace("}", "").Replace("{", "");
@@ -1356,6 +1362,8 @@ namespace GalveNex.Internal
                 {
                     int iStFind = sOrigField.IndexOf("{");
                     int iEndFind = sOrigField.IndexOf("}", iStFind) + 1;
+                    if (iEndFind == 0)
+                        break;
 
                     string sTrans = sOrigField.Substring(iStFind, iEndFind - iStFind);
                     string sReplace = sTrans.Replace("}", "").Replace("{", "");
@@ -2161,7 +2169,7 @@ namespace GalveNex.Internal
         /// <typeparam name="T"></typeparam>
         /// <param name="arr"></param>
         /// <param name="index"></param>
-        public static void RemoveAt<T>(this T[] arr, int index)
+        public static void RemoveAt<T>(ref T[] arr, int index)
         {
             int lwrBnd = arr.GetUpperBound(0);
             int uprBDn = arr.GetLowerBound(0);
@@ -2317,7 +2325,10 @@ namespace GalveNex.Internal
             ShipmentOrder so = originalShipment.Orders.FirstOrDefault(x => x.OrderNumber == shipmentToConsolidate.OrderNumber);
 
             if (so == null)
+            {
                 so = new ShipmentOrder() { OrderNumber = shipmentToConsolidate.OrderNumber };
+                originalShipment.Orders.Add(so);
+            }
 
             so.PONumber = shipmentToConsolidate.PONumber;
             so.StoreName = shipmentToConsolidate.StoreName;
@@ -2488,8 +2499,8 @@ namespace GalveNex.Internal
                 string url = FuelPriceUrl;
 
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
-                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-                StreamReader sr = new StreamReader(response.GetResponseStream());
+                using HttpWebResponse response = (HttpWebResponse)request.GetResponse();
+                using StreamReader sr = new StreamReader(response.GetResponseStream());
                 string responseFromServer = sr.ReadToEnd();
 
                 HtmlAgilityPack.HtmlDocument doc = new HtmlDocument();

@@ -5,6 +5,7 @@ using System.IO;
 using GalveNex.Enums;
 using GalveNex.Internal;
 using GalveNex.Merchant.Helpers;
+using GalveNex.Merchant.Scales;
 using GalveNex.Models;
 using GalveNex.Models.ViewModels;
 using Xunit;
@@ -125,7 +126,7 @@ namespace GalveNex.Tests
         }
 
         [Fact]
-        public void ReadingWhoseWeightDoesNotConvertIsAnErrorNotZero()
+        public void UnreadableWeightOrConfigurationIsAnErrorNotZero()
         {
             Scale scale = SerialScale();
             scale.WeightStartPos = 0;
@@ -135,6 +136,36 @@ namespace GalveNex.Tests
             Assert.False(result.IsSuccess);
             Assert.Empty(result.Results);
             Assert.Contains("is not a number", Assert.Single(errors));
+
+            errors.Clear();
+            SignInWithScale(SerialScale());
+            Common.LoggedInMerchant.Station.Scale.Parity = "9600,X,8,1";
+            Assert.False(Run(new MerchantActionMsg(), MerchantMessageType.GETWEIGHT).IsSuccess);
+            Assert.Contains("Parity 'X' is unknown", errors[0]);
+        }
+
+        [Fact]
+        public void SerialScaleWeighsWithoutListenersInItsDocumentedConfiguration()
+        {
+            File.WriteAllText(ScaleFolder + "weight", "7.25");
+            RS232Scale.UseScale = true;
+            RS232Scale.PortName = ScaleFolder + "COM7";
+            // Baud, DataBits, Parity, StopBits; what the configuration reads back sets it again.
+            RS232Scale.PortConfiguration = "9600,8,E,2";
+            RS232Scale.PortConfiguration = RS232Scale.PortConfiguration;
+            Assert.Equal("9600,8,E,2", RS232Scale.PortConfiguration);
+            (RS232Scale.ETXChar, RS232Scale.WeighCommand, RS232Scale.StatusPosition, RS232Scale.WeightStartPosition, RS232Scale.WeightLength) = ("0D", "570D", 0, 1, 8);
+            try
+            {
+                RS232Scale.GetWeight();
+                var clock = Stopwatch.StartNew();
+                while (RS232Scale.Weight != 7.25m && clock.ElapsedMilliseconds < 3000) System.Threading.Thread.Sleep(50);
+                Assert.Equal(7.25m, RS232Scale.Weight);
+            }
+            finally
+            {
+                RS232Scale.ScaleOff();
+            }
         }
 
         [Fact]

@@ -140,6 +140,10 @@ namespace GalveNex.Merchant.Helpers
 
         decimal SerialWeight(Scale scale)
         {
+            // Cleared first, so a configuration the scale rejects fails the weigh.
+            serialWeight = null;
+            serialError = null;
+            serialDone.Reset();
             RS232Scale.UseScale = true;
             RS232Scale.PortName = scale.Port;
             RS232Scale.PortConfiguration = scale.Parity;
@@ -155,13 +159,10 @@ namespace GalveNex.Merchant.Helpers
             RS232Scale.StatusZeroMask = GalveNex.Common.Common.EnsureInteger(scale.ZeroMask);
             RS232Scale.StatusMotionValue = GalveNex.Common.Common.EnsureInteger(scale.MotionValue);
             RS232Scale.StatusMotionMask = GalveNex.Common.Common.EnsureInteger(scale.MotionMask);
-            serialWeight = null;
-            serialError = null;
-            serialDone.Reset();
             RS232Scale.GetWeight();
             if (!serialDone.WaitOne(scale.WeighTimeout))
                 throw new TimeoutException($"The scale on {scale.Port} did not answer within {scale.WeighTimeout} ms");
-            return serialWeight ?? throw new Exception(serialError);
+            return serialError == null ? serialWeight.Value : throw new Exception(serialError);
         }
 
         void SerialWeightAvailable(decimal weight)

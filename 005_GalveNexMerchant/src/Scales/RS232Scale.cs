@@ -62,9 +62,8 @@ namespace GalveNex.Merchant.Scales
         {
             get
             {
-                // Parity and StopBits are written out as enum names, such as "Odd" and "Two",
-                // which the parser does not accept back.
-                return string.Format("{0},{1},{2},{3}", Baud, DataBits, Parity.ToString(), StopBits.ToString());
+                // Parity and StopBits are written out as the parser takes them, such as "O" and "2".
+                return string.Format("{0},{1},{2},{3}", Baud, DataBits, Parity.ToString().Substring(0, 1), StopBits == StopBits.OnePointFive ? "1.5" : ((int)StopBits).ToString());
             }
             set
             {
@@ -335,7 +334,7 @@ namespace GalveNex.Merchant.Scales
 
                 if (UseScale)
                 {
-                    LogMessage("Use scale is true");
+                    LogMessage?.Invoke("Use scale is true");
 
                     // A port opened with other settings than the current ones is closed and
                     // replaced, so a reconfigured scale is used with its new port and settings.
@@ -350,7 +349,7 @@ namespace GalveNex.Merchant.Scales
                     {
                         port = new SerialPort(PortName, Baud, Parity, DataBits, StopBits);
                     }
-                    LogMessage("Port set...");
+                    LogMessage?.Invoke("Port set...");
 
                     if (!port.IsOpen)
                     {
@@ -358,18 +357,18 @@ namespace GalveNex.Merchant.Scales
                         portCreated = true;
                     }
 
-                    LogMessage("Port open...");
+                    LogMessage?.Invoke("Port open...");
 
                     if (portCreated)
                     {
                         SyncScale();
                     }
 
-                    LogMessage("Port synced...");
+                    LogMessage?.Invoke("Port synced...");
                 }
                 else
                 {
-                    LogMessage("Use scale is false");
+                    LogMessage?.Invoke("Use scale is false");
                     // Turning UseScale off closes the port but keeps the instance for the next
                     // ScaleOn.
                     ScaleOff();
@@ -408,9 +407,7 @@ namespace GalveNex.Merchant.Scales
         {
             try
             {
-                // LogMessage is invoked without a null check, so a listener must be attached
-                // before calling any method that logs.
-                LogMessage("weigh command sent: " + WeighCommand);
+                LogMessage?.Invoke("weigh command sent: " + WeighCommand);
 
                 //clear out the weight
                 _weight = 0;
@@ -510,8 +507,12 @@ namespace GalveNex.Merchant.Scales
                 //by now we have 4 parts assume they are in the right format - bad things will happen if the user enters 4 parts in the wrong order
                 Baud = GalveNex.Common.Common.EnsureInteger(configurationParts[0]);
 
+                // DataBits and Parity come in either order (9600,7,O,2 or 9600,O,7,2): the number
+                // is DataBits.
+                int parityPart = int.TryParse(configurationParts[1], out _) ? 2 : 1;
+
                 //Parity
-                switch (configurationParts[1].Trim().ToUpper())
+                switch (configurationParts[parityPart].Trim().ToUpper())
                 {
                     case "O":
                         Parity = Parity.Odd;
@@ -529,11 +530,11 @@ namespace GalveNex.Merchant.Scales
                         Parity = Parity.Mark;
                         break;
                     default:
-                        throw new Exception(string.Format("Parity '{0}' is unknown, please use: O(dd),E(ven),N(one),S(pace),M(ark)", configurationParts[1]));
+                        throw new Exception(string.Format("Parity '{0}' is unknown, please use: O(dd),E(ven),N(one),S(pace),M(ark)", configurationParts[parityPart]));
                 }
 
                 int dataBits;
-                if (!int.TryParse(configurationParts[2], out dataBits))
+                if (!int.TryParse(configurationParts[3 - parityPart], out dataBits))
                 {
                     throw new Exception("DataBits must be an integer");
                 }
@@ -678,7 +679,7 @@ namespace GalveNex.Merchant.Scales
         private static decimal ParseWeight(string scaleMessage)
         {
             decimal resultWeight = 0;
-            LogMessage("scale message:" + scaleMessage);
+            LogMessage?.Invoke("scale message:" + scaleMessage);
             try
             {
 
@@ -716,11 +717,9 @@ namespace GalveNex.Merchant.Scales
 
                     }
 
-                    // Only the difference of length and start is checked, so a reply can pass here
-                    // and still fail the Substring below. Example: start 2, length 6 lets a 4-char
-                    // reply through, but Substring(2, 6) needs 8 chars and throws, which ends in
-                    // errorHandler and -1.
-                    if (scaleMessage.Length < WeightLength - WeightStartPosition)
+                    // The reply must reach the end of the weight. Example: start 2, length 6 needs
+                    // at least 8 chars.
+                    if (scaleMessage.Length < WeightStartPosition + WeightLength)
                     {
                         throw new Exception("Bad string length for weight extraction");
                     }
@@ -748,9 +747,7 @@ namespace GalveNex.Merchant.Scales
                 return -1;
             }
             _weight = resultWeight;
-            // This call uses Invoke without a null check, so it throws if no handler is attached.
-            // The throw happens outside the try block and goes back to port_DataReceived.
-            WeightAvailable.Invoke(GalveNex.Common.Common.EnsureDecimal(resultWeight));
+            WeightAvailable?.Invoke(GalveNex.Common.Common.EnsureDecimal(resultWeight));
             return resultWeight;
         }
         #endregion
@@ -772,7 +769,7 @@ namespace GalveNex.Merchant.Scales
                 hexDump += hex + " ";
 
             }
-            LogMessage("Raw respnse received: \"" + hexDump);
+            LogMessage?.Invoke("Raw respnse received: \"" + hexDump);
             // Only a buffer that ends in ETX is parsed. The buffer is not cleared after parsing,
             // so data arriving later is appended to the parsed reply until GetWeight resets it.
             if (ValidMessage(_scaleResponseRaw))
@@ -791,8 +788,7 @@ namespace GalveNex.Merchant.Scales
         {
             GalveNex.Common.Common.Log("Error using scale", Enums.CommonEnums.LogLevels.Error, "Merchant", ex);
             // Every error goes to the common log, to LogMessage and to ScaleError, in that order.
-            // LogMessage has no null check, so it throws when no listener is attached.
-            LogMessage("Error: " + ex.Message);
+            LogMessage?.Invoke("Error: " + ex.Message);
             ScaleError?.Invoke(ex.Message);
         }
 

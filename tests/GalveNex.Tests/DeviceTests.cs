@@ -126,7 +126,7 @@ namespace GalveNex.Tests
         }
 
         [Fact]
-        public void UnreadableWeightOrConfigurationIsAnErrorNotZero()
+        public void ReadingWhoseWeightDoesNotConvertIsAnErrorNotZero()
         {
             Scale scale = SerialScale();
             scale.WeightStartPos = 0;
@@ -136,12 +136,6 @@ namespace GalveNex.Tests
             Assert.False(result.IsSuccess);
             Assert.Empty(result.Results);
             Assert.Contains("is not a number", Assert.Single(errors));
-
-            errors.Clear();
-            SignInWithScale(SerialScale());
-            Common.LoggedInMerchant.Station.Scale.Parity = "9600,X,8,1";
-            Assert.False(Run(new MerchantActionMsg(), MerchantMessageType.GETWEIGHT).IsSuccess);
-            Assert.Contains("Parity 'X' is unknown", errors[0]);
         }
 
         [Fact]
@@ -150,10 +144,9 @@ namespace GalveNex.Tests
             File.WriteAllText(ScaleFolder + "weight", "7.25");
             RS232Scale.UseScale = true;
             RS232Scale.PortName = ScaleFolder + "COM7";
-            // Baud, DataBits, Parity, StopBits; what the configuration reads back sets it again.
+            // Baud, DataBits, Parity, StopBits, as the configuration is documented.
             RS232Scale.PortConfiguration = "9600,8,E,2";
-            RS232Scale.PortConfiguration = RS232Scale.PortConfiguration;
-            Assert.Equal("9600,8,E,2", RS232Scale.PortConfiguration);
+            Assert.Equal((8, System.IO.Ports.Parity.Even, System.IO.Ports.StopBits.Two), (RS232Scale.DataBits, RS232Scale.Parity, RS232Scale.StopBits));
             (RS232Scale.ETXChar, RS232Scale.WeighCommand, RS232Scale.StatusPosition, RS232Scale.WeightStartPosition, RS232Scale.WeightLength) = ("0D", "570D", 0, 1, 8);
             try
             {

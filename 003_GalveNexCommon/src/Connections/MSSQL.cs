@@ -232,8 +232,9 @@ namespace GalveNex.Common.Connections
 
         /// <summary>
         /// Builds a readable form of the command by substituting each parameter name with its value
-        /// as text, longest name first, so @p1 does not rewrite @p10. Only Text, VarChar and Date values get quotes; NVarChar,
-        /// numbers and other types go in bare. A null Value becomes empty text.
+        /// as text, longest name first, so @p1 does not rewrite @p10. Only Text, VarChar and Date
+        /// values get quotes; NVarChar, numbers and other types go in bare. A null Value becomes
+        /// empty text.
         /// </summary>
         internal string sqlCommandView(ref SqlCommand cmd)
         {

@@ -200,8 +200,9 @@ namespace GalveNex.Common.Connections
 
         /// <summary>
         /// Builds a readable form of the command by substituting parameter names with their values
-        /// as text, longest name first, so @p1 does not rewrite @p10. Only DbType Date and String are quoted. A null Value on any other type throws
-        /// NullReferenceException, which is passed on to the caller.
+        /// as text, longest name first, so @p1 does not rewrite @p10. Only DbType Date and String are
+        /// quoted. A null Value on any other type throws NullReferenceException, which is passed on
+        /// to the caller.
         /// </summary>
         internal string sqlCommandView(ref OleDbCommand cmd)
         {

@@ -9,7 +9,8 @@ namespace GalveNex.Common.Connections
 {
     /// <summary>
     /// Keeps one TcpClient per instance, connected on the first Send and reused by later sends. A
-    /// failed Send or a Close drops it, so the next Send connects again. Each message and each reply ends with TerminationChar, which defaults to 0x03.
+    /// failed Send or a Close drops it, so the next Send connects again. Each message and each
+    /// reply ends with TerminationChar, which defaults to 0x03.
     /// </summary>
     public class TCP
     {

@@ -95,7 +95,7 @@ namespace GalveNex.Internal
                 if (s.Origin == null)
                     SetOriginAddress(ref s, ProfileSettings);
 
-                OriginInfo = FromJSON<ShipmentAddress>(ToJSON(s.Origin), typeof(ShipmentAddress));
+                OriginInfo = MakeCopy(s.Origin);
             }
 
             if (s.ShipFrom == null)
@@ -1107,7 +1107,6 @@ namespace GalveNex.Internal
             int a = 0;
             if (WrapLength > 0)
             {
-                a = stringList.Count;
                 for (int i = 0; i <= stringList.Count - 1; i++)
                 {
                     if (stringList[i].Trim().Length >= WrapLength)

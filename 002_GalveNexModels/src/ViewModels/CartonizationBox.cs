@@ -57,8 +57,7 @@ namespace GalveNex.Models.ViewModels
             // 30. Truncation happens after summing, so 10.5 gives 30.
             List<double> sortedValues = new List<double> { Length, Width, Height };
             sortedValues.Sort();
-            int result = (int)(sortedValues[2] + 2 * sortedValues[1] + 2 * sortedValues[0]);
-            return result;
+            return (int)(sortedValues[2] + 2 * sortedValues[1] + 2 * sortedValues[0]);
         }
         private double GetTotalWeight()
         {

@@ -36,12 +36,10 @@ namespace GalveNex.Common
                             .SetBasePath(AppDomain.CurrentDomain.BaseDirectory)
                             .AddJsonFile("batchprocess-settings.json")
                             .AddEnvironmentVariables();
-                    var config = builder.Build();
-                    return config;
+                    return builder.Build();
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
-                    string msg = e.Message;
                     return null;
                 }
             }
@@ -61,12 +59,10 @@ namespace GalveNex.Common
                             .SetBasePath(AppDomain.CurrentDomain.BaseDirectory)
                             .AddJsonFile("appsettings.json")
                             .AddEnvironmentVariables();
-                    var config = builder.Build();
-                    return config;
+                    return builder.Build();
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
-                    string msg = e.Message;
                     return null;
                 }
             }
@@ -96,14 +92,14 @@ namespace GalveNex.Common
         /// </summary>
         public static bool OverrideConnectionStringForBatchProcess { get { return IsBatchProessOperation; } }
 
-        public static string ConnectionStringForBatchProcess(string BatchProessQueueName)
+        public static string ConnectionStringForBatchProcess(string batchProcessQueueName)
         {
             // Only this method maps a null queue name to 'default'. IsEnterprise, IsPrivateCloud
             // and GetAppSetting use the name exactly as given.
-            if (BatchProessQueueName == null) BatchProessQueueName = "default";
+            if (batchProcessQueueName == null) batchProcessQueueName = "default";
             // ':' separates configuration sections, so queue 'default' reads
             // Queues:default:GalveNexContext.
-            if (OverrideConnectionStringForBatchProcess) return BatchProcessConfiguration?.GetSection("Queues:" + BatchProessQueueName + ":GalveNexContext").Value;
+            if (OverrideConnectionStringForBatchProcess) return BatchProcessConfiguration?.GetSection("Queues:" + batchProcessQueueName + ":GalveNexContext").Value;
             else return ConfigurationManager.ConnectionStrings["GalveNexContext"].ConnectionString.ToString();
         }
 
@@ -955,9 +951,7 @@ namespace GalveNex.Common
         /// </summary>
         public static string Encode64Byte(Byte[] bt)
         {
-            string s64 = null;
-            s64 = Convert.ToBase64String(bt);
-            return s64;
+            return Convert.ToBase64String(bt);
         }
 
 
@@ -966,8 +960,7 @@ namespace GalveNex.Common
         /// </summary>
         public static byte[] Decode64ToByte(string enc)
         {
-            Byte[] decodedBytes = Convert.FromBase64String(enc);
-            return decodedBytes;
+            return Convert.FromBase64String(enc);
         }
 
         /// <summary>
@@ -976,8 +969,7 @@ namespace GalveNex.Common
         /// </summary>
         public static string ToBase64(string data)
         {
-            byte[] dataAsBytes = null;
-            dataAsBytes =  Encoding.UTF8.GetBytes(data);
+            byte[] dataAsBytes = Encoding.UTF8.GetBytes(data);
             if (dataAsBytes == null) throw new ArgumentNullException("data");
             return Convert.ToBase64String(dataAsBytes);
         }
@@ -987,8 +979,7 @@ namespace GalveNex.Common
         public static string FromBase64(string base64)
         {
             if (base64 == null) throw new ArgumentNullException("base64");
-            byte[] asBytes = null;
-            asBytes =  Convert.FromBase64String(base64);
+            byte[] asBytes = Convert.FromBase64String(base64);
             return Encoding.UTF8.GetString(asBytes);
         }
 

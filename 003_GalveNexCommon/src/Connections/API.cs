@@ -160,7 +160,6 @@ namespace GalveNex.Common.Connections
 
             byte[] byteData = null;
             string stringData = vm.Message ?? "";
-            var vmsg = stringData;
             // ASCII turns every character above 127 into '?', so non-ASCII text needs UFT8. For
             // example, "é" is sent as one '?' byte under ASCII and as two bytes under UTF8.
             var encoding = System.Text.Encoding.ASCII;
@@ -169,7 +168,7 @@ namespace GalveNex.Common.Connections
                 case Models.ViewModels.EncodingType.UFT8:
                     encoding = System.Text.Encoding.UTF8; break;
             }
-            byteData = encoding.GetBytes(vmsg);
+            byteData = encoding.GetBytes(stringData);
             // ContentLength must be the encoded byte count, not the string length. With UTF8, "é"
             // counts as 1 character but 2 bytes.
             request.ContentLength = byteData.Length;
@@ -225,14 +224,13 @@ namespace GalveNex.Common.Connections
 
             byte[] byteData = null;
             string stringData = vm.Message ?? "";
-            var vmsg = stringData;
             var encoding = System.Text.Encoding.ASCII;
             switch (vm.Encoding)
             {
                 case Models.ViewModels.EncodingType.UFT8:
                     encoding = System.Text.Encoding.UTF8; break;
             }
-            byteData = encoding.GetBytes(vmsg);
+            byteData = encoding.GetBytes(stringData);
             request.ContentLength = byteData.Length;
 
             System.IO.Stream post = null;
@@ -287,8 +285,7 @@ namespace GalveNex.Common.Connections
 
             byte[] byteData = null;
             string stringData = vm.Message ?? "";
-            var vmsg = stringData;
-            byteData = System.Text.Encoding.ASCII.GetBytes(vmsg);
+            byteData = System.Text.Encoding.ASCII.GetBytes(stringData);
             request.ContentLength = byteData.Length;
 
             System.IO.Stream post = null;
@@ -353,8 +350,7 @@ namespace GalveNex.Common.Connections
                 if ((vm.Message ?? "").Length > 0)
                 {
                     var stringData = vm.Message;
-                    var vmsg = stringData;
-                    byte[] byteData = System.Text.Encoding.ASCII.GetBytes(vmsg);
+                    byte[] byteData = System.Text.Encoding.ASCII.GetBytes(stringData);
 
                     srm = request.GetRequestStream();
                     srm.Write(byteData, 0, byteData.Length);

@@ -168,8 +168,6 @@ namespace GalveNex.Common.Connections
                 cmd.Connection = Connection;
                 cmd.CommandType = CommandType.Text;
 
-                DataTable dataTable = new DataTable();
-
                 adapter = new SqlDataAdapter(cmd);
                 adapter.Fill(dt);
                 dt.TableName = TableName;

@@ -160,8 +160,6 @@ namespace GalveNex.Common.Connections
                 cmd.Connection = Connection;
                 cmd.CommandType = CommandType.Text;
 
-                DataTable dataTable = new DataTable();
-
                 adapter = new OdbcDataAdapter(cmd);
                 adapter.Fill(dt);
                 dt.TableName = TableName;

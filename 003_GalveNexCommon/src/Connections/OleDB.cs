@@ -158,8 +158,6 @@ namespace GalveNex.Common.Connections
                 cmd.Connection = Connection;
                 cmd.CommandType = CommandType.Text;
 
-                DataTable dataTable = new DataTable();
-
                 adapter = new OleDbDataAdapter(cmd);
                 adapter.Fill(dt);
                 dt.TableName = TableName;

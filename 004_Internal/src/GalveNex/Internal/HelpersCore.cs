@@ -653,8 +653,7 @@ namespace GalveNex.Internal
                 }
 
                 double MarkupTotal = s.Packages.Sum(x => x.MarkupTotal);
-                double MarkupTotalCharge2 = s.MarkupTotalCharge;
-                double diff = MarkupTotal - MarkupTotalCharge2 - BoxTypeTotal;
+                double diff = MarkupTotal - s.MarkupTotalCharge - BoxTypeTotal;
                 if (diff != 0)
                 {
                     s.Packages[0].MarkupBase = Math.Round(s.Packages[0].MarkupBase - diff, 2);
@@ -755,10 +754,10 @@ namespace GalveNex.Internal
 
         public static object CheckPropertiesAgainstDefaults(object loadedObj, object defaultObj)
         {
-            List<PropertyInfo> loadedObjProperties = defaultObj.GetType().GetProperties().ToList();
-            List<PropertyInfo> defaultObjProperties = loadedObj.GetType().GetProperties().ToList();
+            List<PropertyInfo> defaultObjProperties = defaultObj.GetType().GetProperties().ToList();
+            List<PropertyInfo> loadedObjProperties = loadedObj.GetType().GetProperties().ToList();
 
-            foreach (PropertyInfo p in loadedObjProperties)
+            foreach (PropertyInfo p in defaultObjProperties)
             {
                 try
                 {
@@ -782,7 +781,7 @@ namespace GalveNex.Internal
                         if (p.PropertyType == typeof(string))
                         {
                             string defaultValStr = (p.GetValue(defaultObj, null) ?? "").ToString(); // convert to string
-                            dynamic thisPropertyInfo = defaultObjProperties.Where(x => x.Name == p.Name).FirstOrDefault();
+                            dynamic thisPropertyInfo = loadedObjProperties.Where(x => x.Name == p.Name).FirstOrDefault();
 
                             if ((defaultValStr ?? "").Length > 0)
                             {
@@ -810,7 +809,7 @@ namespace GalveNex.Internal
 
                             if (defaultVal > 0)
                             {
-                                dynamic thisPropertyInfo = defaultObjProperties.Where(x => x.Name == p.Name).FirstOrDefault();
+                                dynamic thisPropertyInfo = loadedObjProperties.Where(x => x.Name == p.Name).FirstOrDefault();
 
                                 if (thisPropertyInfo != null)
                                 {
@@ -1104,7 +1103,7 @@ namespace GalveNex.Internal
 
         public static void ConsolidateStringList(ref List<string> stringList, int WrapLength = 0, bool BottomUp = false)
         {
-            int a = 0;
+            int count = 0;
             if (WrapLength > 0)
             {
                 for (int i = 0; i <= stringList.Count - 1; i++)
@@ -1119,12 +1118,12 @@ namespace GalveNex.Internal
             }
 
             //Consolidate string list
-            a = stringList.Count;
+            count = stringList.Count;
             if (!BottomUp)
             {
-                for (int i = 0; i <= a - 2; i++)
+                for (int i = 0; i <= count - 2; i++)
                 {
-                    for (int j = 0; j <= a - i - 2; j++)
+                    for (int j = 0; j <= count - i - 2; j++)
                     {
                         if ((stringList[j] ?? "").Trim().Length == 0)
                         {
@@ -1137,9 +1136,9 @@ namespace GalveNex.Internal
             else
             {
                 // some labels print from the bottom up, so need to consolidate from bottom up (not vice versa)
-                for (int i = 0; i <= a - 2; i++)
+                for (int i = 0; i <= count - 2; i++)
                 {
-                    for (int j = a - 2; j >= i; j += -1)
+                    for (int j = count - 2; j >= i; j += -1)
                     {
                         if ((stringList[j + 1] ?? "").Trim().Length == 0)
                         {
@@ -1847,9 +1846,9 @@ namespace GalveNex.Internal
 
                     if (a.Length == 3)
                     {
-                        b[0] = Convert.ToDouble(Common.Common.EnsureDouble(a[0], 0));
-                        b[1] = Convert.ToDouble(Common.Common.EnsureDouble(a[1], 0));
-                        b[2] = Convert.ToDouble(Common.Common.EnsureDouble(a[2], 0));
+                        b[0] = Common.Common.EnsureDouble(a[0], 0);
+                        b[1] = Common.Common.EnsureDouble(a[1], 0);
+                        b[2] = Common.Common.EnsureDouble(a[2], 0);
 
                         if (return_ceiling)
                         {
@@ -2170,13 +2169,13 @@ namespace GalveNex.Internal
         /// <param name="index"></param>
         public static void RemoveAt<T>(ref T[] arr, int index)
         {
-            int lwrBnd = arr.GetUpperBound(0);
-            int uprBDn = arr.GetLowerBound(0);
-            if (index < uprBDn || index > lwrBnd) /*index is not in the array range*/
-                throw new ArgumentOutOfRangeException(string.Format("Index must be from {0} to {1}.", uprBDn, lwrBnd));
-            T[] arrTemp = new T[lwrBnd - uprBDn]; /*lwrBnd should be one less than length of array*/
+            int upperBound = arr.GetUpperBound(0);
+            int lowerBound = arr.GetLowerBound(0);
+            if (index < lowerBound || index > upperBound) /*index is not in the array range*/
+                throw new ArgumentOutOfRangeException(string.Format("Index must be from {0} to {1}.", lowerBound, upperBound));
+            T[] arrTemp = new T[upperBound - lowerBound]; /*upperBound should be one less than length of array*/
             Array.Copy(arr, 0, arrTemp, 0, index);//copy elements from index 0 : index-1
-            Array.Copy(arr, index + 1, arrTemp, index, lwrBnd - index);//copy elements from index+1 : end
+            Array.Copy(arr, index + 1, arrTemp, index, upperBound - index);//copy elements from index+1 : end
             arr = arrTemp; /*Copy the temp array into original array*/
         }
 
@@ -2512,16 +2511,14 @@ namespace GalveNex.Internal
                     {
                         if (tag.Attributes["class"].Value == "data1")
                         {
-                            HtmlNode table = tag;
-                            HtmlNode newTable = table.ChildNodes[29];
+                            HtmlNode newTable = tag.ChildNodes[29];
                             foreach (HtmlNode tr in newTable.ChildNodes)
                             {
                                 if (tr.Attributes["class"] != null)
                                 {
                                     if (tr.Attributes["class"].Value == "Current2")
                                     {
-                                        HtmlNode testing = tr;
-                                        fuelClass = testing.InnerText;
+                                        fuelClass = tr.InnerText;
                                     }
                                 }
                             }

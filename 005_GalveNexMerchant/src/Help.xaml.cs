@@ -2,13 +2,14 @@ using System.Windows;
 
 namespace GalveNex.Merchant {
     /// <summary>
-    /// UI logic for the Main window.
+    /// UI logic for the Help window.
     /// </summary>
-    public partial class Main : Window {
+    public partial class Help : Window
+    {
         /// <summary>
-        /// Builds the window from main.xaml; no other setup happens here.
+        /// Builds the window from Help.xaml; no other setup happens here.
         /// </summary>
-        public Main() {
+        public Help() {
             InitializeComponent();
         }
     }

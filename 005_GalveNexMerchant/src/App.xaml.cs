@@ -6,7 +6,7 @@ namespace GalveNex.Merchant {
     /// </summary>
     public partial class App : Application {
         private void ApplicationStart(object sender, StartupEventArgs e) {
-            // app.xaml sets no StartupUri, so this handler is what opens the first window.
+            // App.xaml sets no StartupUri, so this handler is what opens the first window.
             MainWindow main = new();
             main.Show();
         }

@@ -2,14 +2,13 @@ using System.Windows;
 
 namespace GalveNex.Merchant {
     /// <summary>
-    /// UI logic for the Help window.
+    /// UI logic for the Main window.
     /// </summary>
-    public partial class Help : Window
-    {
+    public partial class Main : Window {
         /// <summary>
-        /// Builds the window from help.xaml; no other setup happens here.
+        /// Builds the window from Main.xaml; no other setup happens here.
         /// </summary>
-        public Help() {
+        public Main() {
             InitializeComponent();
         }
     }

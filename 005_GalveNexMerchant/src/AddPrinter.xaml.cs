@@ -35,7 +35,7 @@ namespace GalveNex.Merchant
                     RequestURL = string.Format
                         (
                             "{0}/api{1}{2}", 
-                            Settings.Core.Settings.SSHostUrl.ToString().TrimEnd('/'), 
+                            Settings.Core.Settings.SSHostUrl.TrimEnd('/'), 
                             (Settings.Core.Settings.IsSSLegacyAPI.HasValue && Settings.Core.Settings.IsSSLegacyAPI.Value==true)?"":"/v1",
                             "/Printer/SavePrinter"
                         ),
@@ -46,12 +46,12 @@ namespace GalveNex.Merchant
                 apiRequest.Message = HelpersCore.ToJSON(PrepareDataForSave(), false);
 
                 //Call the API with the given arguments.
-                string cn = (new API()).APIPost(apiRequest);
+                string response = new API().APIPost(apiRequest);
                 // An empty or whitespace reply does nothing at all: no message and the dialog
                 // stays open.
-                if (!string.IsNullOrWhiteSpace(cn) && cn.Length > 0)
+                if (!string.IsNullOrWhiteSpace(response) && response.Length > 0)
                 {
-                    var results = HelpersCore.FromJSON<VoidResultsVM>(cn, typeof(VoidResultsVM));
+                    var results = HelpersCore.FromJSON<VoidResultsVM>(response, typeof(VoidResultsVM));
                     // Any reported error or a false success flag is shown as the
                     // one-printer-per-carrier conflict, whatever the server's actual reason; the
                     // dialog stays open so the user can change the carrier.

@@ -151,20 +151,20 @@ namespace GalveNex.Merchant
         private void btnSaveScale_Click(object sender, RoutedEventArgs e)
         {
             bool remove = sender == btnRemoveScale;
-            API aPI = new();
+            API api = new();
 
-            var aPIRequest = new APIRequestVM
+            var apiRequest = new APIRequestVM
             {
-                RequestURL = $"{Settings.Core.Settings.SSHostUrl.ToString().TrimEnd('/')}/api{(Settings.Core.Settings.IsSSLegacyAPI == null || Settings.Core.Settings.IsSSLegacyAPI.Value == false ? "/v1" : "")}{"/Station/SaveStation"}",
+                RequestURL = $"{Settings.Core.Settings.SSHostUrl.TrimEnd('/')}/api{(Settings.Core.Settings.IsSSLegacyAPI == null || Settings.Core.Settings.IsSSLegacyAPI.Value == false ? "/v1" : "")}{"/Station/SaveStation"}",
                 ContentType = ContentType.JSON,
                 Message = HelpersCore.ToJSON(PrepareDataForSave(remove ? null : ReadScale()))
             };
 
-            var txtLoginResponse = aPI.APIPost(aPIRequest);
+            var response = api.APIPost(apiRequest);
 
             // An empty response clears the LoggedIntoSS flag, logs an error and throws, so Close
             // is never reached and the dialog stays open.
-            if (txtLoginResponse.Length <= 0)
+            if (response.Length <= 0)
             {
                 Common.LoggedIntoSS = false;
                 GalveNex.Common.Common.Log("Did not " +

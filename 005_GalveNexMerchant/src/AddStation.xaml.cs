@@ -25,7 +25,7 @@ namespace GalveNex.Merchant
         /// Appended as the last segment of the add-station URL, so an empty value ends the path at
         /// "AddStationFromMerchant/".
         /// </summary>
-        public string GetUserName { get; set; }
+        public string UserName { get; set; }
 
         /// <summary>
         /// Callers read this after the window closes to learn whether a station was registered; it
@@ -45,7 +45,7 @@ namespace GalveNex.Merchant
                 // setting counts as the current API.
                 var apiRequestVM = new APIRequestVM()
                 {
-                    RequestURL = string.Format("{0}/api{1}{2}", Settings.Core.Settings.SSHostUrl.ToString().TrimEnd('/'), (!Settings.Core.Settings.IsSSLegacyAPI.HasValue || !Settings.Core.Settings.IsSSLegacyAPI.Value) ? "/v1" : "", "/Station/AddStationFromMerchant" + "/" + GetUserName),
+                    RequestURL = string.Format("{0}/api{1}{2}", Settings.Core.Settings.SSHostUrl.TrimEnd('/'), (!Settings.Core.Settings.IsSSLegacyAPI.HasValue || !Settings.Core.Settings.IsSSLegacyAPI.Value) ? "/v1" : "", "/Station/AddStationFromMerchant" + "/" + UserName),
                     ContentType = ContentType.JSON,
                     Message = HelpersCore.ToJSON<StationVM>(PrepareDataForAdd(), false)
                 };
@@ -104,7 +104,7 @@ namespace GalveNex.Merchant
             {
                 var apiRequestVM = new APIRequestVM()
                 {
-                    RequestURL = string.Format("{0}/api{1}{2}", Settings.Core.Settings.SSHostUrl.ToString().TrimEnd('/'), (!Settings.Core.Settings.IsSSLegacyAPI.HasValue || !Settings.Core.Settings.IsSSLegacyAPI.Value) ? "/v1" : "", "/Station/SaveStation"),
+                    RequestURL = string.Format("{0}/api{1}{2}", Settings.Core.Settings.SSHostUrl.TrimEnd('/'), (!Settings.Core.Settings.IsSSLegacyAPI.HasValue || !Settings.Core.Settings.IsSSLegacyAPI.Value) ? "/v1" : "", "/Station/SaveStation"),
                     ContentType = ContentType.JSON,
                     Message = HelpersCore.ToJSON<StationVM>(PrepareDataForAdd(), false)
                 };
@@ -152,7 +152,7 @@ namespace GalveNex.Merchant
             {
                 var apiRequestVM = new APIRequestVM()
                 {
-                    RequestURL = string.Format("{0}/api{1}{2}", Settings.Core.Settings.SSHostUrl.ToString().TrimEnd('/'), (!Settings.Core.Settings.IsSSLegacyAPI.HasValue || !Settings.Core.Settings.IsSSLegacyAPI.Value) ? "/v1" : "", "/Station/UpdateStationInfo"),
+                    RequestURL = string.Format("{0}/api{1}{2}", Settings.Core.Settings.SSHostUrl.TrimEnd('/'), (!Settings.Core.Settings.IsSSLegacyAPI.HasValue || !Settings.Core.Settings.IsSSLegacyAPI.Value) ? "/v1" : "", "/Station/UpdateStationInfo"),
                     ContentType = ContentType.JSON,
                     Message = HelpersCore.ToJSON<StationVM>(PrepareDataForSave(), false)
                 };

@@ -175,7 +175,7 @@ namespace GalveNex.Merchant
             // FormatException.
             byte[] buffer = new byte[s.Length / 2];
             for (int i = 0; i <= s.Length - 1; i += 2)
-                buffer[i / 2] = Convert.ToByte(Convert.ToByte(s.Substring(i, 2), 16));
+                buffer[i / 2] = Convert.ToByte(s.Substring(i, 2), 16);
             return buffer;
         }
     }

@@ -48,8 +48,7 @@ namespace GalveNex.Merchant
                     {
                         throw new Exception("Unable to login, no user found. Please ");
                     }
-                    Station st = new Station();
-                    st = GetStation();
+                    Station st = GetStation();
                     // A null station opens the setup wizard modally before login carries on.
                     if (st == null)
                     {
@@ -128,21 +127,21 @@ namespace GalveNex.Merchant
                     },
                     ClientId = Common.LoggedInMerchant.ClientAPIKey
                 };
-                string encodedData = "";
+                string endPoint = "";
                 string response = "";
                 // A null legacy setting counts as the current API, as in the URL check below.
                 if (Settings.Core.Settings.IsSSLegacyAPI != true)
                 {
-                    encodedData = "/Station/GetStationNameForMerchant?" + "id=" + Environment.MachineName + "&clientId=" + dataForStation.ClientId.ToString();
+                    endPoint = "/Station/GetStationNameForMerchant?" + "id=" + Environment.MachineName + "&clientId=" + dataForStation.ClientId.ToString();
                 }
                 else
                 {
-                    encodedData = "/Station/GetStationName";
+                    endPoint = "/Station/GetStationName";
                 }
 
                 var apiRequestVM = new APIRequestVM()
                 {
-                    RequestURL = string.Format("{0}/api{1}{2}", Settings.Core.Settings.SSHostUrl.ToString().TrimEnd('/'), (!Settings.Core.Settings.IsSSLegacyAPI.HasValue || !Settings.Core.Settings.IsSSLegacyAPI.Value) ? "/v1" : "", encodedData),
+                    RequestURL = string.Format("{0}/api{1}{2}", Settings.Core.Settings.SSHostUrl.TrimEnd('/'), (!Settings.Core.Settings.IsSSLegacyAPI.HasValue || !Settings.Core.Settings.IsSSLegacyAPI.Value) ? "/v1" : "", endPoint),
                     ContentType = ContentType.JSON,
                     Message = HelpersCore.ToJSON<StationVM>(dataForStation, false)
                 };

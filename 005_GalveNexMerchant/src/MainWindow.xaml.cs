@@ -188,8 +188,8 @@ namespace GalveNex.Merchant
             ChatHelper.MessageAvailable += ProcessChatRequest;
             MessageHandler.ProcessComplete += SetLogText;
             MessageHandler.DeviceError += SetLogText;
-            MessageHandler.LogMessage += SetLogText_Fake;
-            MessageHandler.DeviceLogMessage += SetLogText_Fake;
+            MessageHandler.LogMessage += DiscardLogText;
+            MessageHandler.DeviceLogMessage += DiscardLogText;
             Hide();
             // Show Tray Icon.
             taskBarIcon.Visibility = Visibility.Visible;
@@ -231,8 +231,8 @@ namespace GalveNex.Merchant
             tIdleTimer.Stop();
             MessageHandler.ProcessComplete -= SetLogText;
             MessageHandler.DeviceError -= SetLogText;
-            MessageHandler.LogMessage -= SetLogText_Fake;
-            MessageHandler.DeviceLogMessage -= SetLogText_Fake;
+            MessageHandler.LogMessage -= DiscardLogText;
+            MessageHandler.DeviceLogMessage -= DiscardLogText;
             // The old handler is disposed before the dialog so the station's devices are released
             // for configuration. A new one is created after the dialog so it picks up the saved
             // settings.
@@ -243,8 +243,8 @@ namespace GalveNex.Merchant
             tIdleTimer.Start();
             MessageHandler.ProcessComplete += SetLogText;
             MessageHandler.DeviceError += SetLogText;
-            MessageHandler.LogMessage += SetLogText_Fake;
-            MessageHandler.DeviceLogMessage += SetLogText_Fake;
+            MessageHandler.LogMessage += DiscardLogText;
+            MessageHandler.DeviceLogMessage += DiscardLogText;
             mh = new MessageHandler(false, tempFolder);
 
         }
@@ -500,7 +500,7 @@ namespace GalveNex.Merchant
         /// This discards the chatty handler and device log events, so they never reach the window
         /// log.
         /// </summary>
-        private void SetLogText_Fake(string text) { }
+        private void DiscardLogText(string text) { }
 
         #endregion
 
@@ -521,7 +521,7 @@ namespace GalveNex.Merchant
                 var req = new APIRequestVM();
                 // The v1 segment is added unless the legacy flag is set. For example, host "h/"
                 // with id 42 on the new API gives "h/api/v1/Merchant/LogoutMerchant/?id=42".
-                req.RequestURL = string.Format("{0}/api{1}{2}", Settings.Core.Settings.SSHostUrl.ToString().TrimEnd('/'), !Settings.Core.Settings.IsSSLegacyAPI.HasValue || !Settings.Core.Settings.IsSSLegacyAPI.Value ? "/v1" : "", endPoint);
+                req.RequestURL = string.Format("{0}/api{1}{2}", Settings.Core.Settings.SSHostUrl.TrimEnd('/'), !Settings.Core.Settings.IsSSLegacyAPI.HasValue || !Settings.Core.Settings.IsSSLegacyAPI.Value ? "/v1" : "", endPoint);
                 if (Common.SSCookie != null && Common.SSCookie.Length > 0)
                     req.Headers.Add("Authorization", Common.SSCookie);
 

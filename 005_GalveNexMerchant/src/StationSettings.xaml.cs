@@ -49,7 +49,7 @@ namespace GalveNex.Merchant
 
         AddStation StationWindow()
         {
-            var addStation = new AddStation { StationId = Common.LoggedInMerchant?.Station?.Id ?? 0, GetUserName = LoginService.UserName };
+            var addStation = new AddStation { StationId = Common.LoggedInMerchant?.Station?.Id ?? 0, UserName = LoginService.UserName };
             addStation.txtStationName.Text = txtStationName.Text;
             addStation.txtComputerName.Text = txtComputerName.Text;
             return addStation;

@@ -37,7 +37,7 @@ namespace GalveNex.Merchant
             mh = new MessageHandler(true, tempFolder);
         }
 
-        private void comboBox1_SelectedIndexChanged(object sender, SelectionChangedEventArgs e)
+        private void cboCommandType_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             // Dispatches on the visible item text, upper-cased, so the case labels must match the
             // ComboBoxItem Content values in the XAML.
@@ -173,7 +173,7 @@ namespace GalveNex.Merchant
                     PrinterName = cboPrinterName.Text,
                     PrintLanguage = cboPrinterLanguage.Text
                 };
-                ((IMerchantMessage)printMsg).Type = MerchantMessageType.PRINT;
+                printMsg.Type = MerchantMessageType.PRINT;
                 mh.ProcessMessage(printMsg.ToJSON());
             }
             catch (Exception ex)
@@ -192,7 +192,7 @@ namespace GalveNex.Merchant
 
                 // A weight request carries no payload beyond its message type.
                 MerchantActionMsg actionMsg = new MerchantActionMsg();
-                ((IMerchantMessage)actionMsg).Type = MerchantMessageType.GETWEIGHT;
+                actionMsg.Type = MerchantMessageType.GETWEIGHT;
                 mh.ProcessMessage(actionMsg.ToJSON());
             }
             catch (Exception ex)
@@ -211,7 +211,7 @@ namespace GalveNex.Merchant
                 {
                     FilePath = txtBrowsePath.Text
                 };
-                ((IMerchantMessage)browseMsg).Type = MerchantMessageType.BROWSE_FILE;
+                browseMsg.Type = MerchantMessageType.BROWSE_FILE;
                 mh.ProcessMessage(browseMsg.ToJSON());
             }
             catch (Exception ex)
@@ -231,7 +231,7 @@ namespace GalveNex.Merchant
                     LocalPath = txtLocalPath.Text,
                     RemotePath = txtRemotePath.Text
                 };
-                ((IMerchantMessage)saveMsg).Type = MerchantMessageType.SAVEA_FILE;
+                saveMsg.Type = MerchantMessageType.SAVEA_FILE;
                 mh.ProcessMessage(saveMsg.ToJSON());
             }
             catch (Exception ex)
@@ -251,7 +251,7 @@ namespace GalveNex.Merchant
                     IntegrationType = cboConnectionType.Text,
                     Commands = txtIntegrationCommands.Text.Split('\n').ToList()
                 };
-                ((IMerchantMessage)intMsg).Type = MerchantMessageType.GET_INTEGRATION;
+                intMsg.Type = MerchantMessageType.GET_INTEGRATION;
                 // Only the integration query uses the return value of ProcessMessage; the other
                 // commands report solely through the handler events.
                 results = mh.ProcessMessage(intMsg.ToJSON());
@@ -277,7 +277,7 @@ namespace GalveNex.Merchant
                     IntegrationType = cboConnectionType.Text,
                     Commands = txtIntegrationCommands.Text.Split('\n').ToList()
                 };
-                ((IMerchantMessage)intMsg).Type = MerchantMessageType.UPDATE_INTEGRATION;
+                intMsg.Type = MerchantMessageType.UPDATE_INTEGRATION;
                 mh.ProcessMessage(intMsg.ToJSON());
             }
             catch (Exception ex)
@@ -292,8 +292,7 @@ namespace GalveNex.Merchant
             // on the UI thread and blocks the caller until the text is appended.
             if (!rtbLog.Dispatcher.CheckAccess())
             {
-                SetTextCallback x = new SetTextCallback(AppendLog);
-                this.Dispatcher.Invoke(x, new object[] { text });
+                this.Dispatcher.Invoke(new SetTextCallback(AppendLog), new object[] { text });
                 return;
             }
             // Each entry is the local time, a dash and the text, ended by "\r".

@@ -35,7 +35,7 @@ namespace GalveNex.Merchant.Helpers
         /// <summary>Initializes a new instance of the <see cref="ChatHelper"/> class.</summary>
         public ChatHelper()
         {
-            Initializecomponents();
+            InitializeClient();
         }
 
         // Try to register the output chat user with the server under admin user
@@ -76,7 +76,6 @@ namespace GalveNex.Merchant.Helpers
             try
             {
                 var targetUser = new Jid(this.serverUserName);
-                Sharp.Xmpp.Core.Message message = new Sharp.Xmpp.Core.Message(targetUser, outMsg);
                 this.sharpXmppClient.SendMessage(targetUser, outMsg);
             }
             catch (Exception ex)
@@ -87,7 +86,6 @@ namespace GalveNex.Merchant.Helpers
                     if (this.LoginToChat())
                     {
                         var targetUser = new Jid(this.serverUserName);
-                        Sharp.Xmpp.Core.Message message = new Sharp.Xmpp.Core.Message(targetUser, outMsg);
                         this.sharpXmppClient.SendMessage(targetUser, outMsg);
                     }
                     else
@@ -115,11 +113,11 @@ namespace GalveNex.Merchant.Helpers
             }
         }
 
-        private void Initializecomponents()
+        private void InitializeClient()
         {
             string chatHost = Core.Settings.ChatHostUrl.TrimEnd('/');
             string chatServer = Core.Settings.ChatServerName.TrimEnd('/');
-            int serverPort = Convert.ToInt32(Core.Settings.ChatServerPort);
+            int serverPort = Core.Settings.ChatServerPort;
             string userName = Common.LoggedInMerchant.ChatUserName;
             string password = Common.LoggedInMerchant.ChatPassword;
 
@@ -183,7 +181,7 @@ namespace GalveNex.Merchant.Helpers
                 Common.Log("Registering chat user...");
 
                 // build URL
-                string registerURL = string.Format("https://{0}:{1}/{2}", Core.Settings.ChatHostUrl.ToString().TrimEnd('/'), Core.Settings.ChatRegistrationPort.ToString(), Core.Settings.ChatRegistrationAPIURL.TrimStart('/'));
+                string registerURL = string.Format("https://{0}:{1}/{2}", Core.Settings.ChatHostUrl.TrimEnd('/'), Core.Settings.ChatRegistrationPort, Core.Settings.ChatRegistrationAPIURL.TrimStart('/'));
 
                 // use GalveNex common API
                 var request = new APIRequestVM
@@ -248,7 +246,7 @@ namespace GalveNex.Merchant.Helpers
                     this.sharpXmppClient.Dispose();
                 }
 
-                this.Initializecomponents();
+                this.InitializeClient();
                 this.sharpXmppClient.Connect();
                 this.sharpXmppClient.SetStatus(Availability.Online, null, 0);
                 Common.Log("Connected to chat server.");

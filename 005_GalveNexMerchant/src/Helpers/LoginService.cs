@@ -38,7 +38,7 @@ namespace GalveNex.Merchant.Helpers
 
                 APIRequestVM request = new APIRequestVM
                 {
-                    RequestURL = $"{Core.Settings.SSHostUrl.ToString().TrimEnd('/')}/api{(Core.Settings.IsSSLegacyAPI == true ? "" : "/v1")}{"/Merchant/LoginMerchant"}",
+                    RequestURL = $"{Core.Settings.SSHostUrl.TrimEnd('/')}/api{(Core.Settings.IsSSLegacyAPI == true ? "" : "/v1")}{"/Merchant/LoginMerchant"}",
                     ContentType = ContentType.JSON,
                     Message = loginModel.ToJSON()
                 };
@@ -93,22 +93,20 @@ namespace GalveNex.Merchant.Helpers
                    
                 }
 
-                string contor;
-
-                contor = "";
+                string endPoint = "";
                 if (Core.Settings.IsSSLegacyAPI == true)
                 {
-                    contor = "/Merchant/ValidateUser/" + Uri.EscapeDataString(LoginService.UserName);
+                    endPoint = "/Merchant/ValidateUser/" + Uri.EscapeDataString(LoginService.UserName);
                 }
                 else
                 {
 
-                    contor = "/Merchant/ValidateUser?id=" + Uri.EscapeDataString(LoginService.UserName);
+                    endPoint = "/Merchant/ValidateUser?id=" + Uri.EscapeDataString(LoginService.UserName);
                 }
 
                 APIRequestVM request = new APIRequestVM
                 {
-                    RequestURL = $"{ Core.Settings.SSHostUrl.ToString().TrimEnd('/') }/api{(Core.Settings.IsSSLegacyAPI == true ? "" : "/v1")}{contor}",
+                    RequestURL = $"{ Core.Settings.SSHostUrl.TrimEnd('/') }/api{(Core.Settings.IsSSLegacyAPI == true ? "" : "/v1")}{endPoint}",
                     ContentType = ContentType.JSON
                 };
 
@@ -116,7 +114,7 @@ namespace GalveNex.Merchant.Helpers
                 result = new API().APIGet(request);
                 if (result.Length > 0)
                 {
-                    return ParseJsonValidateUserResponse(result) ? true : false;
+                    return ParseJsonValidateUserResponse(result);
                 }
                 else
                 {
@@ -293,7 +291,7 @@ namespace GalveNex.Merchant.Helpers
                 };
                 APIRequestVM request = new APIRequestVM
                 {
-                    RequestURL = $"{Core.Settings.SSHostUrl.ToString().TrimEnd('/')}/api{(Core.Settings.IsSSLegacyAPI == true ? "" : "/v1")}{"/Account/MerchantSSOLogin"}",
+                    RequestURL = $"{Core.Settings.SSHostUrl.TrimEnd('/')}/api{(Core.Settings.IsSSLegacyAPI == true ? "" : "/v1")}{"/Account/MerchantSSOLogin"}",
                     ContentType = ContentType.JSON,
                     Message = loginModel.ToJSON()
                 };

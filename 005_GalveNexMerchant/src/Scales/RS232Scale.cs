@@ -33,25 +33,25 @@ namespace GalveNex.Merchant.Scales
         public delegate void LogEventHandler(string message);
 
 
-        private static SerialPort withEventsField_port = null;
+        private static SerialPort _port = null;
         private static SerialPort port
         {
             get
             {
-                return withEventsField_port;
+                return _port;
             }
             set
             {
-                if (withEventsField_port != null)
+                if (_port != null)
                 {
-                    withEventsField_port.DataReceived -= port_DataReceived;
-                    withEventsField_port.ErrorReceived -= port_ErrorReceived;
+                    _port.DataReceived -= port_DataReceived;
+                    _port.ErrorReceived -= port_ErrorReceived;
                 }
-                withEventsField_port = value;
-                if (withEventsField_port != null)
+                _port = value;
+                if (_port != null)
                 {
-                    withEventsField_port.DataReceived += port_DataReceived;
-                    withEventsField_port.ErrorReceived += port_ErrorReceived;
+                    _port.DataReceived += port_DataReceived;
+                    _port.ErrorReceived += port_ErrorReceived;
                 }
             }
         }
@@ -747,7 +747,7 @@ namespace GalveNex.Merchant.Scales
                 return -1;
             }
             _weight = resultWeight;
-            WeightAvailable?.Invoke(GalveNex.Common.Common.EnsureDecimal(resultWeight));
+            WeightAvailable?.Invoke(resultWeight);
             return resultWeight;
         }
         #endregion

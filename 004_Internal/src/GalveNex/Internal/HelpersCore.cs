@@ -1103,7 +1103,6 @@ namespace GalveNex.Internal
 
         public static void ConsolidateStringList(ref List<string> stringList, int WrapLength = 0, bool BottomUp = false)
         {
-            int count = 0;
             if (WrapLength > 0)
             {
                 for (int i = 0; i <= stringList.Count - 1; i++)
@@ -1118,7 +1117,7 @@ namespace GalveNex.Internal
             }
 
             //Consolidate string list
-            count = stringList.Count;
+            int count = stringList.Count;
             if (!BottomUp)
             {
                 for (int i = 0; i <= count - 2; i++)
